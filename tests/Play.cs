@@ -33,11 +33,12 @@ public abstract class Play : IDisposable
 		scene = new Scene(640, 1136, latestVersion);
 	}
 
-	// A returning player: a first launch writes the save, then these values, then the game starts again.
+	// A returning player: a first launch played past its start writes the save, then these
+	// values are written over it, and the game starts again.
 	protected void Returning(params object[] saved)
 	{
 		Launch();
-		EncryptedPlayerPrefs.SetInt("IsFirstArrowMOY", 1);
+		Seconds(16);
 		for (int i = 0; i < saved.Length; i += 2)
 		{
 			if (saved[i + 1] is int)
@@ -49,6 +50,7 @@ public abstract class Play : IDisposable
 				EncryptedPlayerPrefs.SetFloat((string)saved[i], (float)saved[i + 1]);
 			}
 		}
+		output.GetStringBuilder().Clear();
 		Launch();
 	}
 
