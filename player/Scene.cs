@@ -86,8 +86,14 @@ public class Scene
 		{
 			return false;
 		}
-		Tap((sprite.position.x + 320) * Screen.width / 640f, (sprite.position.y + 480) * Screen.height / 960f);
+		Tap(sprite);
 		return true;
+	}
+
+	// Screen pixels map to the game's 640x960 units as MainScript maps them back.
+	public void Tap(OTSprite sprite)
+	{
+		Tap((sprite.position.x + 320) * Screen.width / 640f, (sprite.position.y + 480) * Screen.height / 960f);
 	}
 
 	public void Drag(float x, float y, float dx, float dy)
