@@ -26,7 +26,7 @@ public class ServiceTests : Play
 		int coins = Coins();
 		scene.Quit();
 
-		PlayerPrefs.path = PlayerPrefs.path;
+		PlayerPrefs.path = PlayerPrefs.path; // the next read loads the file, as a new run of the app does
 		Launch();
 		scene.Frames(1);
 		Assert.Equal(coins, Coins());
