@@ -91,6 +91,7 @@ public class ServiceTests : Play
 	public void AnInterstitialAdFiveSecondsInAndEveryMinuteAnalyticsEveryMinute()
 	{
 		Launch();
+		int tries = EncryptedPlayerPrefs.GetInt("UserTriesMOY", 0);
 		Seconds(4.9f);
 		Assert.Equal(0, Count("[ads] interstitial"));
 		Seconds(0.2f);
@@ -104,6 +105,8 @@ public class ServiceTests : Play
 		Seconds(60);
 		Assert.Equal(3, Count("[ads] interstitial"));
 		Assert.Equal(2, Count("[analytics] screen Main Menu"));
+		Seconds(5);
+		Assert.Equal(tries, EncryptedPlayerPrefs.GetInt("UserTriesMOY", 0)); // the ad's screen closing counts its try back
 	}
 
 	[Fact]
