@@ -42,7 +42,7 @@ public static class Program
 			{
 				Play(scene, words);
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is MissingMethodException)
 			{
 				Console.WriteLine("bad command: " + line);
 			}

@@ -90,10 +90,11 @@ public class Scene
 		return true;
 	}
 
-	// Screen pixels map to the game's 640x960 units as MainScript maps them back.
+	// Screen pixels map to the game's units as MainScript maps them back: 960 high, and as
+	// wide as the screen's shape makes them, the width the game lays its sprites and labels in.
 	public void Tap(OTSprite sprite)
 	{
-		Tap((sprite.position.x + 320) * Screen.width / 640f, (sprite.position.y + 480) * Screen.height / 960f);
+		Tap(sprite.position.x * Screen.height / 960f + Screen.width / 2f, (sprite.position.y + 480) * Screen.height / 960f);
 	}
 
 	public void Drag(float x, float y, float dx, float dy)

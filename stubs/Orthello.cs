@@ -61,12 +61,12 @@ public class OTSprite : MonoBehaviour
 	public int depth;
 	public float alpha = 1;
 	public Color tintColor = new Color(1, 1, 1, 1);
-	public float rotation;
 	public Vector2 pivotPoint = new Vector2(0.5f, 0.5f);
 	public bool transparent;
 
 	string frame;
 	Vector2? explicitSize;
+	float angle;
 
 	public string frameName
 	{
@@ -86,6 +86,13 @@ public class OTSprite : MonoBehaviour
 	{
 		get { return explicitSize ?? _spriteContainer.FrameSize(frame); }
 		set { explicitSize = value; }
+	}
+
+	// Read back as Unity reads back an euler angle: from 0 up to 360.
+	public float rotation
+	{
+		get { return angle; }
+		set { angle = (value % 360 + 360) % 360; }
 	}
 
 	public int layer

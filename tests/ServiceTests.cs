@@ -72,6 +72,16 @@ public class ServiceTests : Play
 	}
 
 	[Fact]
+	public void AMisspelledMessageFromThePhoneIsABadCommandAndThePlayerStillSavesOnQuit()
+	{
+		File.Delete(PlayerPrefs.path);
+		Console.SetIn(new StringReader("send CallUnityFromIOSTokn tok\nquit\n"));
+		Assert.Equal(0, Program.Main(new string[0]));
+		Assert.Contains("bad command: send CallUnityFromIOSTokn tok", Printed());
+		Assert.True(File.Exists(PlayerPrefs.path));
+	}
+
+	[Fact]
 	public void ANewerVersionOnTheServerShowsTheUpdateScreenWhoseButtonOpensTheStore()
 	{
 		Launch(5);

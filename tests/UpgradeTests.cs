@@ -56,6 +56,26 @@ public class UpgradeTests : Play
 	}
 
 	[Fact]
+	public void AnUpgradeButtonTakesATapAnywhereTheScreenShowsIt()
+	{
+		Returning("CoinsMOY", 100);
+		scene.Tap(24, 677); // itemButton1 spans game x -270 to -110, shown from pixel 0 to 189 of 640
+		Assert.Equal(90, Coins());
+	}
+
+	[Fact]
+	public void ABoughtHamsterShowsItsPlusSevenEachTurnOfItsWheel()
+	{
+		Returning("CoinsMOY", 100);
+		scene.Tap("itemButton2");
+		for (int frame = 0; !scene.Show().Contains("label +7 @"); frame++)
+		{
+			Assert.True(frame < 60 * 5, "no +7 in five seconds");
+			scene.Frames(1);
+		}
+	}
+
+	[Fact]
 	public void PricesGrowByATenthAndAFifthTruncatedAndAreRebuiltFromTheSavedCounts()
 	{
 		Returning("CoinsMOY", 100);
@@ -79,7 +99,7 @@ public class UpgradeTests : Play
 	[InlineData(79, 3, "car2", "bigWheel")]
 	[InlineData(149, 4, "woodCar", "woodWheels")]
 	[InlineData(299, 5, "policeCar", "bigWheel")]
-	[InlineData(599, 6, "policeCar", "bigWheel")]
+	[InlineData(599, 6, "batCar", "bigWheel")]
 	public void TheVanChangesWhenTheSpeedCrossesItsThreshold(int speeds, int carType, string car, string wheel)
 	{
 		Returning("CoinsMOY", 10, "SpeedsMOY", speeds, "CarTypeMOY", carType);

@@ -941,7 +941,7 @@ public partial class MainScript : MonoBehaviour
             {
                 float x = 0;
                 float y = 0;
-                x = (touch.position.x * screenWidth / (float)Screen.width) - screenWidth/2;
+                x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
                 y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
                 if((isMiniGame == false)&&(newVersionLabel.renderer.enabled == false)&&(isStart == false))
                 {
@@ -1168,7 +1168,7 @@ public partial class MainScript : MonoBehaviour
                                             carType = 6;
                                             SetNewCarType(6);
                                         }
-                                        if((speeds > 600)&&(carType < 7))
+                                        if((speeds >= 600)&&(carType < 7))
                                         {
                                             carType = 7;
                                             SetNewCarType(7);
@@ -1287,7 +1287,7 @@ public partial class MainScript : MonoBehaviour
                 {
                     float x = 0;
                     float y = 0;
-                    x = (touch.position.x * screenWidth / (float)Screen.width) - screenWidth/2;
+                    x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
                     y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
                     if((x < upgradeBackgrounds1[u].position.x + upgradeBackgrounds1[u].size.x/2)&&(x > upgradeBackgrounds1[u].position.x - upgradeBackgrounds1[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2)||
                         (x < upgradeBackgrounds2[u].position.x + upgradeBackgrounds2[u].size.x/2)&&(x > upgradeBackgrounds2[u].position.x - upgradeBackgrounds2[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2))  
@@ -1338,7 +1338,7 @@ public partial class MainScript : MonoBehaviour
                 {
                     float x = 0;
                     float y = 0;
-                    x = (touch.position.x * screenWidth / (float)Screen.width) - screenWidth/2;
+                    x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
                     y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
                     for(int u = 0; u < maximumUpgradesNumber; u++)
                     {
