@@ -83,45 +83,45 @@ public partial class MainScript : MonoBehaviour {
 
 	private void ChangeGasSpeed(float dt)
 	{
-		float gasProgress1 = gasProgress;
+		float prevGasProgress = gasProgress;
 		gasProgress -= dt*gasProgressSpeed;
 
-		if(gasProgress1 >= 150 && gasProgress < 150)
+		if(prevGasProgress >= 150 && gasProgress < 150)
 		{
 			SetGasButtonTo(0);
 		}
 
-		if(gasProgress1 >= 450 && gasProgress < 450)
+		if(prevGasProgress >= 450 && gasProgress < 450)
 		{
 			SetGasButtonTo(1);
 		}
 
-		if(gasProgress1 >= 900 && gasProgress < 900)
+		if(prevGasProgress >= 900 && gasProgress < 900)
 		{
 			SetGasButtonTo(2);
 		}
 
-		if(gasProgress1 >= 1400 && gasProgress < 1400)
+		if(prevGasProgress >= 1400 && gasProgress < 1400)
 		{
 			SetGasButtonTo(3);
 		}
 
-		if(gasProgress1 >= 1950 && gasProgress < 1950)
+		if(prevGasProgress >= 1950 && gasProgress < 1950)
 		{
 			SetGasButtonTo(4);
 		}
 
-		if(gasProgress1 >= 2550 && gasProgress < 2550)
+		if(prevGasProgress >= 2550 && gasProgress < 2550)
 		{
 			SetGasButtonTo(5);
 		}
 
-		if(gasProgress1 >= 3200 && gasProgress < 3200)
+		if(prevGasProgress >= 3200 && gasProgress < 3200)
 		{
 			SetGasButtonTo(6);
 		}
 
-		if(gasProgress1 >= 3900 && gasProgress < 3900)
+		if(prevGasProgress >= 3900 && gasProgress < 3900)
 		{
 			SetGasButtonTo(7);
 		}

@@ -377,13 +377,13 @@ public partial class MainScript : MonoBehaviour
 	private int FindMaximumCoin()
 	{
 		int maximumCoin = -1;
-		float maximumY = -99999;
+		float maximumX = -99999;
 		
 		for(int i = 0; i < 10; i++)
 		{
-			if(coinsPositions[i].x > maximumY)
+			if(coinsPositions[i].x > maximumX)
 			{
-				maximumY = coinsPositions[i].x;
+				maximumX = coinsPositions[i].x;
 				maximumCoin = i;
 			}
 		}
@@ -555,7 +555,7 @@ public partial class MainScript : MonoBehaviour
 		}
 	}
 	
-	private void MoveItem20(float dt)
+	private void MoveItem2a(float dt)
 	{
 		float dX2 = 0;
 		if(currentSpeed2 != 0)
@@ -835,7 +835,7 @@ public partial class MainScript : MonoBehaviour
 	{
 		MoveItem1(dt);
 		MoveItem2(dt);
-		MoveItem20(dt);
+		MoveItem2a(dt);
 		MoveItem3(dt);
 		MoveItem4(dt);
 		MoveItem5(dt);

@@ -5,13 +5,13 @@ public partial class MainScript : MonoBehaviour
 {
     void Update ()
 	{		
-        if(flurryTimer > 0)
+        if(chartboostTimer > 0)
         {
-            flurryTimer -= Time.deltaTime;
-            if(flurryTimer <= 0)
+            chartboostTimer -= Time.deltaTime;
+            if(chartboostTimer <= 0)
             {
                 ShowChartboost();
-                flurryTimer = 60;
+                chartboostTimer = chartboostTime;
             }
         }
 
@@ -359,32 +359,32 @@ public partial class MainScript : MonoBehaviour
                         {
                             if(catBackground.renderer.enabled == false)
                             {
-                                int max = -1;
+                                int freeCoin = -1;
                                 for(int i = 0; i < 10; i++)
                                 {
                                     if((coinsSprites[i].position.y > screenHeight/2)||(coinsSprites[i].position.y < -screenHeight/2))
                                     {
-                                        max = i;
+                                        freeCoin = i;
                                     }
                                 }
-                                if(max != -1)
+                                if(freeCoin != -1)
                                 {
-                                    coinsSprites[max].position =  new Vector2(UnityEngine.Random.Range(-visibleScreenWidth*0.45f,visibleScreenWidth*0.3f), road1.position.y + road1.size.y/2); 
+                                    coinsSprites[freeCoin].position =  new Vector2(UnityEngine.Random.Range(-visibleScreenWidth*0.45f,visibleScreenWidth*0.3f), road1.position.y + road1.size.y/2); 
                                 }
                             }
                             else
                             {
                                 if(UnityEngine.Random.Range(0,3) == 0)
                                 {
-                                    bool isFalse = false;
+                                    bool hasFreeSlot = false;
                                     for(int i = 0; i < 6; i++)
                                     {
                                         if(catBackIsTaken[i] != true)
                                         {
-                                            isFalse = true;
+                                            hasFreeSlot = true;
                                         }
                                     }
-                                    if(isFalse == true)
+                                    if(hasFreeSlot == true)
                                     {
                                         int safe = 0;
                                         int rnd = UnityEngine.Random.Range(0,6);
@@ -742,12 +742,12 @@ public partial class MainScript : MonoBehaviour
             }
         }
 
-        if(startTmer > 0)
+        if(fullScreenTimer > 0)
         {
-            startTmer -= Time.deltaTime;
-            if(startTmer <= 0)
+            fullScreenTimer -= Time.deltaTime;
+            if(fullScreenTimer <= 0)
             {
-                startTmer = 0;
+                fullScreenTimer = 0;
                 Screen.fullScreen = false;
             } 
         }
@@ -1380,15 +1380,14 @@ public partial class MainScript : MonoBehaviour
                                             upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x - 4*itemsDX,upgradeItems1[n].position.y);
                                         }
                                     }
-                                    int answer = 0;
-                                    upgradeBackgrounds1[answer].position = new Vector2(upgradeBackgrounds1[answer].position.x - deltaX,upgradeBackgrounds1[answer].position.y);
-                                    if(upgradeBackgrounds1[answer].position.x < -upgradeBackgrounds1[answer].size.x)
+                                    upgradeBackgrounds1[0].position = new Vector2(upgradeBackgrounds1[0].position.x - deltaX,upgradeBackgrounds1[0].position.y);
+                                    if(upgradeBackgrounds1[0].position.x < -upgradeBackgrounds1[0].size.x)
                                     {
-                                        upgradeBackgrounds1[answer].position = new Vector2(upgradeBackgrounds1[answer].position.x + 2*upgradeBackgrounds1[answer].size.x,upgradeBackgrounds1[answer].position.y);    
+                                        upgradeBackgrounds1[0].position = new Vector2(upgradeBackgrounds1[0].position.x + 2*upgradeBackgrounds1[0].size.x,upgradeBackgrounds1[0].position.y);    
                                     }
-                                    if(upgradeBackgrounds1[answer].position.x > upgradeBackgrounds1[answer].size.x)
+                                    if(upgradeBackgrounds1[0].position.x > upgradeBackgrounds1[0].size.x)
                                     {
-                                        upgradeBackgrounds1[answer].position = new Vector2(upgradeBackgrounds1[answer].position.x - 2*upgradeBackgrounds1[answer].size.x,upgradeBackgrounds1[answer].position.y);    
+                                        upgradeBackgrounds1[0].position = new Vector2(upgradeBackgrounds1[0].position.x - 2*upgradeBackgrounds1[0].size.x,upgradeBackgrounds1[0].position.y);    
                                     }
                                     break;
                                     
@@ -1428,15 +1427,14 @@ public partial class MainScript : MonoBehaviour
                                             upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x - 4*itemsDX,upgradeItems2a[n].position.y);
                                         }
                                     }
-                                    int answer1 = 1;
-                                    upgradeBackgrounds1[answer1].position = new Vector2(upgradeBackgrounds1[answer1].position.x - deltaX,upgradeBackgrounds1[answer1].position.y);
-                                    if(upgradeBackgrounds1[answer1].position.x < -upgradeBackgrounds1[answer1].size.x)
+                                    upgradeBackgrounds1[1].position = new Vector2(upgradeBackgrounds1[1].position.x - deltaX,upgradeBackgrounds1[1].position.y);
+                                    if(upgradeBackgrounds1[1].position.x < -upgradeBackgrounds1[1].size.x)
                                     {
-                                        upgradeBackgrounds1[answer1].position = new Vector2(upgradeBackgrounds1[answer1].position.x + 2*upgradeBackgrounds1[answer1].size.x,upgradeBackgrounds1[answer1].position.y);    
+                                        upgradeBackgrounds1[1].position = new Vector2(upgradeBackgrounds1[1].position.x + 2*upgradeBackgrounds1[1].size.x,upgradeBackgrounds1[1].position.y);    
                                     }
-                                    if(upgradeBackgrounds1[answer1].position.x > upgradeBackgrounds1[answer1].size.x)
+                                    if(upgradeBackgrounds1[1].position.x > upgradeBackgrounds1[1].size.x)
                                     {
-                                        upgradeBackgrounds1[answer1].position = new Vector2(upgradeBackgrounds1[answer1].position.x - 2*upgradeBackgrounds1[answer1].size.x,upgradeBackgrounds1[answer1].position.y);    
+                                        upgradeBackgrounds1[1].position = new Vector2(upgradeBackgrounds1[1].position.x - 2*upgradeBackgrounds1[1].size.x,upgradeBackgrounds1[1].position.y);    
                                     }
                                     break;    
                                     
@@ -1467,15 +1465,14 @@ public partial class MainScript : MonoBehaviour
                                             upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x - 4*itemsDX,upgradeItems3[n].position.y);
                                         }
                                     }
-                                    int answer2 = 2;
-                                    upgradeBackgrounds1[answer2].position = new Vector2(upgradeBackgrounds1[answer2].position.x - deltaX,upgradeBackgrounds1[answer2].position.y);
-                                    if(upgradeBackgrounds1[answer2].position.x < -upgradeBackgrounds1[answer2].size.x)
+                                    upgradeBackgrounds1[2].position = new Vector2(upgradeBackgrounds1[2].position.x - deltaX,upgradeBackgrounds1[2].position.y);
+                                    if(upgradeBackgrounds1[2].position.x < -upgradeBackgrounds1[2].size.x)
                                     {
-                                        upgradeBackgrounds1[answer2].position = new Vector2(upgradeBackgrounds1[answer2].position.x + 2*upgradeBackgrounds1[answer2].size.x,upgradeBackgrounds1[answer2].position.y);    
+                                        upgradeBackgrounds1[2].position = new Vector2(upgradeBackgrounds1[2].position.x + 2*upgradeBackgrounds1[2].size.x,upgradeBackgrounds1[2].position.y);    
                                     }
-                                    if(upgradeBackgrounds1[answer2].position.x > upgradeBackgrounds1[answer2].size.x)
+                                    if(upgradeBackgrounds1[2].position.x > upgradeBackgrounds1[2].size.x)
                                     {
-                                        upgradeBackgrounds1[answer2].position = new Vector2(upgradeBackgrounds1[answer2].position.x - 2*upgradeBackgrounds1[answer2].size.x,upgradeBackgrounds1[answer2].position.y);    
+                                        upgradeBackgrounds1[2].position = new Vector2(upgradeBackgrounds1[2].position.x - 2*upgradeBackgrounds1[2].size.x,upgradeBackgrounds1[2].position.y);    
                                     }
                                     break;
                                     
@@ -1506,15 +1503,14 @@ public partial class MainScript : MonoBehaviour
                                             upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x - 4*itemsDX,upgradeItems4[n].position.y);
                                         }
                                     }
-                                    int answer3 = 3;
-                                    upgradeBackgrounds1[answer3].position = new Vector2(upgradeBackgrounds1[answer3].position.x - deltaX,upgradeBackgrounds1[answer3].position.y);
-                                    if(upgradeBackgrounds1[answer3].position.x < -upgradeBackgrounds1[answer3].size.x)
+                                    upgradeBackgrounds1[3].position = new Vector2(upgradeBackgrounds1[3].position.x - deltaX,upgradeBackgrounds1[3].position.y);
+                                    if(upgradeBackgrounds1[3].position.x < -upgradeBackgrounds1[3].size.x)
                                     {
-                                        upgradeBackgrounds1[answer3].position = new Vector2(upgradeBackgrounds1[answer3].position.x + 2*upgradeBackgrounds1[answer3].size.x,upgradeBackgrounds1[answer3].position.y);    
+                                        upgradeBackgrounds1[3].position = new Vector2(upgradeBackgrounds1[3].position.x + 2*upgradeBackgrounds1[3].size.x,upgradeBackgrounds1[3].position.y);    
                                     }
-                                    if(upgradeBackgrounds1[answer3].position.x > upgradeBackgrounds1[answer3].size.x)
+                                    if(upgradeBackgrounds1[3].position.x > upgradeBackgrounds1[3].size.x)
                                     {
-                                        upgradeBackgrounds1[answer3].position = new Vector2(upgradeBackgrounds1[answer3].position.x - 2*upgradeBackgrounds1[answer3].size.x,upgradeBackgrounds1[answer3].position.y);    
+                                        upgradeBackgrounds1[3].position = new Vector2(upgradeBackgrounds1[3].position.x - 2*upgradeBackgrounds1[3].size.x,upgradeBackgrounds1[3].position.y);    
                                     }
                                     break;
                                     
@@ -1545,15 +1541,14 @@ public partial class MainScript : MonoBehaviour
                                             upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x - 4*itemsDX,upgradeItems5[n].position.y);
                                         }
                                     }
-                                    int answer4 = 4;
-                                    upgradeBackgrounds1[answer4].position = new Vector2(upgradeBackgrounds1[answer4].position.x - deltaX,upgradeBackgrounds1[answer4].position.y);
-                                    if(upgradeBackgrounds1[answer4].position.x < -upgradeBackgrounds1[answer4].size.x)
+                                    upgradeBackgrounds1[4].position = new Vector2(upgradeBackgrounds1[4].position.x - deltaX,upgradeBackgrounds1[4].position.y);
+                                    if(upgradeBackgrounds1[4].position.x < -upgradeBackgrounds1[4].size.x)
                                     {
-                                        upgradeBackgrounds1[answer4].position = new Vector2(upgradeBackgrounds1[answer4].position.x + 2*upgradeBackgrounds1[answer4].size.x,upgradeBackgrounds1[answer4].position.y);    
+                                        upgradeBackgrounds1[4].position = new Vector2(upgradeBackgrounds1[4].position.x + 2*upgradeBackgrounds1[4].size.x,upgradeBackgrounds1[4].position.y);    
                                     }
-                                    if(upgradeBackgrounds1[answer4].position.x > upgradeBackgrounds1[answer4].size.x)
+                                    if(upgradeBackgrounds1[4].position.x > upgradeBackgrounds1[4].size.x)
                                     {
-                                        upgradeBackgrounds1[answer4].position = new Vector2(upgradeBackgrounds1[answer4].position.x - 2*upgradeBackgrounds1[answer4].size.x,upgradeBackgrounds1[answer4].position.y);    
+                                        upgradeBackgrounds1[4].position = new Vector2(upgradeBackgrounds1[4].position.x - 2*upgradeBackgrounds1[4].size.x,upgradeBackgrounds1[4].position.y);    
                                     }
                                     break;    
                                 }
@@ -1606,20 +1601,20 @@ public partial class MainScript : MonoBehaviour
             gasRealSizeX = gasButton.size.x;
             gasRealSizeY = gasButton.size.y;
         }
-        int down = 0;
+        int deerOnCar = 0;
         if(carDeer1.renderer.enabled)
         {
-            down++;
+            deerOnCar++;
         }
         if(carDeer2.renderer.enabled)
         {
-            down++;
+            deerOnCar++;
         }
         if(carDeer3.renderer.enabled)
         {
-            down++;
+            deerOnCar++;
         }
-        realSpeed = (int)GetMax((int)((speeds + (int)gasCurrentSpeed) * ((4 - down)/4f)),(int)passiveSpeed);
+        realSpeed = (int)GetMax((int)((speeds + (int)gasCurrentSpeed) * ((4 - deerOnCar)/4f)),(int)passiveSpeed);
         if(turboTimer > 0)
         {
             realSpeed = realSpeed*2;
@@ -1728,12 +1723,12 @@ public partial class MainScript : MonoBehaviour
             helpSpecialArrow.renderer.enabled = false;
             bottomIsChanging = true;
             bottomIsChangingDown = false;
-            int st = currentBuilding + 1;
-            if(st > 7)
+            int nextBuilding = currentBuilding + 1;
+            if(nextBuilding > 7)
             {
-                st = 1;
+                nextBuilding = 1;
             }
-            switch(st)
+            switch(nextBuilding)
             {
                 case 1:
                     pigs.renderer.enabled = true;
@@ -1836,11 +1831,11 @@ public partial class MainScript : MonoBehaviour
         {
             if(turboTimer > 0)
             {
-                passiveSpeed = ConvertSpeedToReal((int)(speeds*2 * ((4 - down)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed*2 * ((4 - down)/4f))),200);
+                passiveSpeed = ConvertSpeedToReal((int)(speeds*2 * ((4 - deerOnCar)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed*2 * ((4 - deerOnCar)/4f))),200);
             }
             else
             {
-                passiveSpeed = ConvertSpeedToReal((int)(speeds * ((4 - down)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed * ((4 - down)/4f))),200);
+                passiveSpeed = ConvertSpeedToReal((int)(speeds * ((4 - deerOnCar)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed * ((4 - deerOnCar)/4f))),200);
             }
             if(stayTimer > 0)
             {
@@ -1995,18 +1990,18 @@ public partial class MainScript : MonoBehaviour
         }
         if(turboTimer > 0)
         {
-            int number = (int)((speeds+itsGasCurrentSpeed)*2 * ((4 - down)/4f));
-            int another1 = 0;
-            switch(down)
+            int number = (int)((speeds+itsGasCurrentSpeed)*2 * ((4 - deerOnCar)/4f));
+            int percent = 0;
+            switch(deerOnCar)
             {
                 case 0:
-                    another1 = 100;
-                    speedLabel.guiText.text = "(+" + another1 + "%) " + number;
+                    percent = 100;
+                    speedLabel.guiText.text = "(+" + percent + "%) " + number;
                     speedLabel.guiText.color = new Color(0,1,0,1);
                     break;
                 case 1:
-                    another1 = 50;
-                    speedLabel.guiText.text = "(+" + another1 + "%) " + number;
+                    percent = 50;
+                    speedLabel.guiText.text = "(+" + percent + "%) " + number;
                         speedLabel.guiText.color = new Color(0,1,0,1);
                     break;
                 case 2:
@@ -2014,24 +2009,24 @@ public partial class MainScript : MonoBehaviour
                     speedLabel.guiText.color = new Color(1,1,1,1);
                     break;
                 case 3:
-                    another1 = -50;
-                    speedLabel.guiText.text = "(" + another1 + "%) " + number;
+                    percent = -50;
+                    speedLabel.guiText.text = "(" + percent + "%) " + number;
                         speedLabel.guiText.color = new Color(1,0,0,1);
                     break;
             }
         }
         else
         {
-            if(down == 0)
+            if(deerOnCar == 0)
             {
-                speedLabel.guiText.text = "" + (int)((speeds+itsGasCurrentSpeed) * ((4 - down) / 4f));
+                speedLabel.guiText.text = "" + (int)((speeds+itsGasCurrentSpeed) * ((4 - deerOnCar) / 4f));
             }
             else
             {
-                int another = down*bonusDeltaScore;
-                speedLabel.guiText.text = "(-" + another +"%) " + (int)((speeds+itsGasCurrentSpeed) * ((4 - down) / 4f));
+                int percent = deerOnCar*bonusDeltaScore;
+                speedLabel.guiText.text = "(-" + percent +"%) " + (int)((speeds+itsGasCurrentSpeed) * ((4 - deerOnCar) / 4f));
             }
-            if(down > 0)
+            if(deerOnCar > 0)
             {
                 speedLabel.guiText.color = new Color(1,0,0,1);
             }

@@ -4,8 +4,8 @@ using System.Xml.Serialization;
 
 public partial class MainScript : MonoBehaviour {
 	private const float plusesAlphaSpeed = 2.0f;
-	private const float flurryTime = 60f;
-		private float flurryTimer = 5f;
+	private const float chartboostTime = 60f;
+		private float chartboostTimer = 5f;
 	private const int minTapLabelsSize = 40;
 	private const int maxTapLabelsSize = 100;
 	private const float minTapLabelsSpeed = 0.16f;
@@ -517,7 +517,7 @@ public partial class MainScript : MonoBehaviour {
 	int realVersion = 4;
 	int startSpeed = 50;
 	int startSpeedLosing = 1;
-	float startTmer = 0.25f;
+	float fullScreenTimer = 0.25f;
 	int distanceMultiplier = 1;
 	
 	bool isDogCar = false;
