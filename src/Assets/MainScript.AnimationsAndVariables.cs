@@ -76,7 +76,7 @@ public partial class MainScript : MonoBehaviour
 			float currentHamsterRotation = upgradeItems2[i].rotation;
 			upgradeItems2[i].rotation += wheelRotationSpeed * dt;
 									
-			if(currentHamsterRotation <= wheelsMaximumRotationSpeed && upgradeItems2[i].rotation > wheelsMaximumRotationSpeed){
+			if(currentHamsterRotation <= 180 && upgradeItems2[i].rotation > 180){
 				if(upgradeItems2[i].gameObject.renderer.enabled){
 					if(upgradeItems2[i].position.x > upgradeButtons[1].position.x + upgradeButtons[1].size.x * 0.6f){
 						if(currentPlusSeven == 0){
@@ -306,7 +306,7 @@ public partial class MainScript : MonoBehaviour
 		
 		roadSignsBaseX = -400 * distanceMultiplier;
 		roadSignsBaseY = 300 * distanceMultiplier;
-		roadSignsDX = dayTime * distanceMultiplier;
+		roadSignsDX = 240 * distanceMultiplier;
 		
 		youLabelDX = 0;
 		youLabelDY = -16 * distanceMultiplier;
@@ -454,7 +454,7 @@ public partial class MainScript : MonoBehaviour
 		else{
 			rateButtonX = -230 * distanceMultiplier;
 		}
-		turboFlashDY = horseRotationSpeed * distanceMultiplier;
+		turboFlashDY = 40 * distanceMultiplier;
 		
 		carDeer1DX = 126 * distanceMultiplier;
 		carDeer1DY =  52 * distanceMultiplier;
@@ -485,7 +485,7 @@ public partial class MainScript : MonoBehaviour
 			maximumX = 450 * distanceMultiplier;
 		}
 		
-		gasPressedDY = horseRotationSpeed * distanceMultiplier;
+		gasPressedDY = 40 * distanceMultiplier;
 		
 		handSpeed = 20 * distanceMultiplier;
 		handMinimumDistance = -50 * distanceMultiplier;

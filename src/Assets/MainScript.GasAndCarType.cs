@@ -62,7 +62,7 @@ public partial class MainScript : MonoBehaviour {
 		}
 		else
 		{
-			miniGameTick.size = new Vector2(miniGameTick.size.x, ((miniGameBar.size.y*coinsCollected)/coinsToCollect)-miniGameBar.size.y*chanceOfCoin);
+			miniGameTick.size = new Vector2(miniGameTick.size.x, ((miniGameBar.size.y*coinsCollected)/coinsToCollect)-miniGameBar.size.y*0.05f);
 		}
 
 		miniGameTick.position = new Vector2(miniGameTick.position.x, miniGameBar.position.y-miniGameBar.size.y*0.54f+(miniGameBar.size.y*coinsCollected)/coinsToCollect);

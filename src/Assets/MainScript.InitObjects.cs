@@ -11,7 +11,7 @@ public partial class MainScript : MonoBehaviour {
 		newVersionLabel.size = new Vector2(Screen.width*1.2f, Screen.height*1.2f);
 		newVersionLabel.position = new Vector2(0, 0);
 		newVersionLabel.tintColor = new Color(0, 0, 0, 1);
-		newVersionLabel.alpha = miniFlashSpeed;
+		newVersionLabel.alpha = 0.7f;
 		newVersionLabel.gameObject.layer = 8;
 		newVersionButton = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 		newVersionButton._spriteContainer = GameTexture;
@@ -64,7 +64,7 @@ public partial class MainScript : MonoBehaviour {
 
 		descriptionLabel = (GameObject)Instantiate(prefabLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		descriptionLabel.guiText.text = "New version is available.\nPlease update now!";
-		descriptionLabel.guiText.fontSize = (int)(minTapLabelsSize*sizeMultiplier);
+		descriptionLabel.guiText.fontSize = 40*sizeMultiplier;
 		descriptionLabel.layer = 8;
 		descriptionLabel.guiText.color = new Color(0, 0, 0, 1);
 		descriptionLabel.guiText.transform.position = new Vector3((newVersionButton.position.x + visibleScreenWidth/2)/visibleScreenWidth,(newVersionButton.position.y + newVersionButton.size.y*0.15f + screenHeight/2)/screenHeight, -200);
@@ -413,7 +413,7 @@ public partial class MainScript : MonoBehaviour {
 		standingDeer.depth = -142;
 		standingDeer.transparent = true;
 		standingDeer.size = new Vector2(standingDeer.size.x, standingDeer.size.y);
-		deerY = road1.position.y + road1.size.y/2 + standingDeer.size.y/2 - standingDeer.size.y*chanceOfCoin;
+		deerY = road1.position.y + road1.size.y/2 + standingDeer.size.y/2 - standingDeer.size.y*0.05f;
 		standingDeer.position = new Vector2(9999999, deerY);
 		standingDeer.gameObject.layer = 8;
 		
@@ -579,12 +579,12 @@ public partial class MainScript : MonoBehaviour {
 		
 		youLabel = (GameObject)Instantiate(prefabLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		youLabel.guiText.text = "You";
-		youLabel.guiText.fontSize = (int)(maximumUpgradesNumber*sizeMultiplier);
+		youLabel.guiText.fontSize = 12*sizeMultiplier;
 		youLabel.layer = 8;
 		
 		destinationLabel = (GameObject)Instantiate(prefabLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		destinationLabel.guiText.text = "Goal";
-		destinationLabel.guiText.fontSize = (int)(maximumUpgradesNumber*sizeMultiplier);
+		destinationLabel.guiText.fontSize = 12*sizeMultiplier;
 		destinationLabel.layer = 8;
 		
 		for (int a = 0; a < 5; a++) {
@@ -610,7 +610,7 @@ public partial class MainScript : MonoBehaviour {
 			levelSprites[a].transparent = true;
 			levelSprites[a].size = new Vector2(levelSprites[a].size.x, levelSprites[a].size.y);
 			levelSprites[a].position = new Vector2(-9999, 0);
-			levelSprites[a].rotation = bonusTime;
+			levelSprites[a].rotation = 90;
 			levelSprites[a].alpha = 0.2f;
 		}
 		
@@ -623,7 +623,7 @@ public partial class MainScript : MonoBehaviour {
 				numberSprites[c+a*3].transparent = true;
 				numberSprites[c+a*3].size = new Vector2(numberSprites[c+a*3].size.x, numberSprites[c+a*3].size.y);
 				numberSprites[c+a*3].position = new Vector2(-9999, 0);
-				numberSprites[c+a*3].rotation = bonusTime;
+				numberSprites[c+a*3].rotation = 90;
 				numberSprites[c+a*3].alpha = 0.2f;
 			}
 		}
@@ -714,7 +714,7 @@ public partial class MainScript : MonoBehaviour {
 			upgradeItems2[a].size = new Vector2(upgradeItems2[a].size.x, upgradeItems2[a].size.y);
 			upgradeItems2[a].position = new Vector2(itemsBaseX + itemsDX*a + item2DX, item2DY + upgradeBackgrounds1[1].position.y);
 			upgradeItems2[a].gameObject.renderer.enabled = false;
-			upgradeItems2[a].rotation = a * nightTime;
+			upgradeItems2[a].rotation = a * 120;
 			
 			upgradeItems2a[a] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 			upgradeItems2a[a]._spriteContainer = GameTexture;
@@ -769,7 +769,7 @@ public partial class MainScript : MonoBehaviour {
 				upgradeItems1[a].position = new Vector2(itemsBaseX + itemsDX*a + item1DX + legMaximumDistance/2, item1DY + upgradeBackgrounds1[0].position.y - legMaximumDistance/2);
 				break;
 			case 2:
-				legTimer[a] = deerFlashOutSpeed;
+				legTimer[a] = 1.5f;
 				legIsUp[a] = false;
 				legDistance[a] = 0;
 				upgradeItems1[a].position = new Vector2(itemsBaseX + itemsDX*a + item1DX, item1DY + upgradeBackgrounds1[0].position.y);
@@ -871,7 +871,7 @@ public partial class MainScript : MonoBehaviour {
 		bottomLabel.size = new Vector2(bottomLabel.size.x, bottomLabel.size.y);
 		bottomLabel.position = new Vector2(0, -screenHeight/2 + bottomLabel.size.y/2);
 		bottomLabel.gameObject.layer = 8;
-		bottomMaximumDY = bottomLabel.size.y*deerFlashOutSpeed;
+		bottomMaximumDY = bottomLabel.size.y*1.5f;
 		bottomSpeed = bottomLabel.size.y*2;
 		
 		rateButton = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
@@ -900,8 +900,8 @@ public partial class MainScript : MonoBehaviour {
 		bonusButton.gameObject.renderer.enabled = false;
 
 		bonusLabel = (GameObject)Instantiate(prefabTurbo,new Vector3(-999, 0, -200),Quaternion.identity);
-		bonusLabel.guiText.transform.position = new Vector3((bonusButton.position.x- bonusButton.size.y*chanceOfCoin + visibleScreenWidth/2)/visibleScreenWidth,(bonusButton.position.y - bonusButton.size.y*0.1f + screenHeight/2)/screenHeight, -200);
-		bonusLabel.guiText.fontSize = (int)(minTapLabelsSize*sizeMultiplier);
+		bonusLabel.guiText.transform.position = new Vector3((bonusButton.position.x- bonusButton.size.y*0.05f + visibleScreenWidth/2)/visibleScreenWidth,(bonusButton.position.y - bonusButton.size.y*0.1f + screenHeight/2)/screenHeight, -200);
+		bonusLabel.guiText.fontSize = 40*sizeMultiplier;
 		bonusLabel.guiText.text = "+"+bonusBaseScore;
 		bonusLabel.layer = 8;
 		bonusLabel.guiText.enabled = false;

@@ -289,7 +289,7 @@ public partial class MainScript : MonoBehaviour {
 		deer2XSpeed = 8f*tKoeff * distanceMultiplier;
 		deer3XSpeed = 8f*tKoeff * distanceMultiplier;
 		
-		wheelsRotationSpeed = bonusTime*tKoeff*3f;
+		wheelsRotationSpeed = 90f*tKoeff*3f;
 		
 		if(wheelsRotationSpeed > wheelsMaximumRotationSpeed)
 			wheelsRotationSpeed = wheelsMaximumRotationSpeed;

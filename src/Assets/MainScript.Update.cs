@@ -166,8 +166,8 @@ public partial class MainScript : MonoBehaviour
                 {
                     stayTimer = 0.01f;
                     bonusLabel.guiText.text = "+" + bonusBaseScore;
-                    bonusLabel.guiText.transform.position = new Vector3((bonusButton.position.x - bonusButton.size.y*chanceOfCoin  + visibleScreenWidth/2)/visibleScreenWidth, (bonusButton.position.y - bonusButton.size.y*0.1f + screenHeight/2)/screenHeight, -200);
-                    bonusLabel.guiText.fontSize = minTapLabelsSize*sizeMultiplier;
+                    bonusLabel.guiText.transform.position = new Vector3((bonusButton.position.x - bonusButton.size.y*0.05f  + visibleScreenWidth/2)/visibleScreenWidth, (bonusButton.position.y - bonusButton.size.y*0.1f + screenHeight/2)/screenHeight, -200);
+                    bonusLabel.guiText.fontSize = 40*sizeMultiplier;
                     bonusLabel.guiText.enabled = false;
                     inPreloadMode = false;
                 }
@@ -423,7 +423,7 @@ public partial class MainScript : MonoBehaviour
                 }
                 if((isGood == true)&&(inPreloadMode == false)&&(stayTimer > 1))
                 {
-                    preloadTimer = deerFlashOutSpeed;
+                    preloadTimer = 1.5f;
                     bonusLabel.guiText.enabled = true;
                     bonusLabel.guiText.fontSize = 350*sizeMultiplier;
                     bonusLabel.guiText.text = "Win";
@@ -510,7 +510,7 @@ public partial class MainScript : MonoBehaviour
                 helpArrow2.position = new Vector2(carDeer2.position.x,carDeer2.position.y + carDeer2.size.y/2 + helpSpecialArrow.size.x/2);
                 helpArrow2X = carDeer2.position.x;
                 helpArrow2Y = carDeer2.position.y + carDeer2.size.y/2 + helpSpecialArrow.size.x/2;
-                helpArrow2.rotation = bonusTime;
+                helpArrow2.rotation = 90;
                 currentArrowDeer = 2;
             }
         }
@@ -527,7 +527,7 @@ public partial class MainScript : MonoBehaviour
                 helpArrow2.position = new Vector2(carDeer3.position.x + carDeer2DX - carDeer3DX,carDeer3.position.y + carDeer3.size.y/2 + helpSpecialArrow.size.x/2);
                 helpArrow2X = carDeer3.position.x + carDeer2DX - carDeer3DX;
                 helpArrow2Y = carDeer3.position.y + carDeer3.size.y/2 + helpSpecialArrow.size.x/2;
-                helpArrow2.rotation = bonusTime;
+                helpArrow2.rotation = 90;
                 currentArrowDeer = 3;
                 isDeerPressed = true;
             }
@@ -618,7 +618,7 @@ public partial class MainScript : MonoBehaviour
                 helpArrow2.position = new Vector2(carDeer2.position.x,carDeer2.position.y + carDeer2.size.y/2 + helpSpecialArrow.size.x/2);
                 helpArrow2X = carDeer2.position.x;
                 helpArrow2Y = carDeer2.position.y + carDeer2.size.y/2 + helpSpecialArrow.size.x/2;
-                helpArrow2.rotation = bonusTime;
+                helpArrow2.rotation = 90;
                 currentArrowDeer = 2;
                 isDeerPressed = true;
             }
@@ -628,7 +628,7 @@ public partial class MainScript : MonoBehaviour
                 helpArrow2.position = new Vector2(carDeer3.position.x + carDeer2DX - carDeer3DX,carDeer3.position.y + carDeer3.size.y/2 + helpSpecialArrow.size.x/2);
                 helpArrow2X = carDeer3.position.x + carDeer2DX - carDeer3DX;
                 helpArrow2Y = carDeer3.position.y + carDeer3.size.y/2 + helpSpecialArrow.size.x/2;
-                helpArrow2.rotation = bonusTime;
+                helpArrow2.rotation = 90;
                 currentArrowDeer = 3;
                 isDeerPressed = true;
             }
@@ -773,7 +773,7 @@ public partial class MainScript : MonoBehaviour
                 carPositionX += carStartSpeed*Time.deltaTime;
                 if(carPositionX >= 10*distanceMultiplier)
                 {
-                    startTimer = deerFlashOutSpeed;
+                    startTimer = 1.5f;
                 }
             }
             if(startTimer > 0)
@@ -911,10 +911,10 @@ public partial class MainScript : MonoBehaviour
         }
         else
         {
-            while(dbTimer > wheelsMaximumRotationSpeed)
+            while(dbTimer > 180)
             {
-                dbTimer -= wheelsMaximumRotationSpeed;
-                oldDBTimer -= wheelsMaximumRotationSpeed;
+                dbTimer -= 180;
+                oldDBTimer -= 180;
                 if((dbTimer >= 0)&&(oldDBTimer <= 0))
                 {
                     dbTimer = 0;
@@ -2023,7 +2023,7 @@ public partial class MainScript : MonoBehaviour
             }
             else
             {
-                int percent = deerOnCar*bonusDeltaScore;
+                int percent = deerOnCar*25;
                 speedLabel.guiText.text = "(-" + percent +"%) " + (int)((speeds+itsGasCurrentSpeed) * ((4 - deerOnCar) / 4f));
             }
             if(deerOnCar > 0)
