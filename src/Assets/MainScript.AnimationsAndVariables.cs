@@ -6,7 +6,7 @@ public partial class MainScript : MonoBehaviour
 	{
 		float speed = dt * legSpeed;
 		
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 			speed = dt * legSpeed;
 			
@@ -58,7 +58,7 @@ public partial class MainScript : MonoBehaviour
 					legDistance[i] = legMinimumDistance;
 					legIsUp[i] = !legIsUp[i];
 					
-					legTimer[i] = 2f;
+					legTimer[i] = legStayTime;
 				}
 				else{
 					legDistance[i] += speed;
@@ -71,7 +71,7 @@ public partial class MainScript : MonoBehaviour
 	
 	private void AnimateHamster(float dt)
 	{
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 			float currentHamsterRotation = upgradeItems2[i].rotation;
 			upgradeItems2[i].rotation += wheelRotationSpeed * dt;
@@ -100,14 +100,14 @@ public partial class MainScript : MonoBehaviour
 			}
 			
 			if(hamsterGoingUp[i]){
-				hamsterCurrentAngle[i] += 60 * Time.deltaTime;
-				if(hamsterCurrentAngle[i] >= 10){
+				hamsterCurrentAngle[i] += hamsterRotationSpeed * Time.deltaTime;
+				if(hamsterCurrentAngle[i] >= hamsterMaximumAngle){
 					hamsterGoingUp[i] = !hamsterGoingUp[i];
 				}
 			}
 			else{
-				hamsterCurrentAngle[i] -= 60 * Time.deltaTime;
-				if(hamsterCurrentAngle[i] <= -10){
+				hamsterCurrentAngle[i] -= hamsterRotationSpeed * Time.deltaTime;
+				if(hamsterCurrentAngle[i] <= hamsterMinimumAngle){
 					hamsterGoingUp[i] = !hamsterGoingUp[i];
 				}
 			}
@@ -118,17 +118,17 @@ public partial class MainScript : MonoBehaviour
 		
 	private void AnimateTree(float dt)
 	{
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 			if(treeGoingUp[i]){
-				treeCurrentAngle[i] += 10 * Time.deltaTime;
-				if(treeCurrentAngle[i] >= 10){
+				treeCurrentAngle[i] += treeRotationSpeed * Time.deltaTime;
+				if(treeCurrentAngle[i] >= treeMaximumAngle){
 					treeGoingUp[i] = !treeGoingUp[i];
 				}
 			}
 			else{
-				treeCurrentAngle[i] -= 10 * Time.deltaTime;
-				if(treeCurrentAngle[i] <= -10){
+				treeCurrentAngle[i] -= treeRotationSpeed * Time.deltaTime;
+				if(treeCurrentAngle[i] <= treeMinimumAngle){
 					treeGoingUp[i] = !treeGoingUp[i];
 				}
 			}
@@ -138,11 +138,11 @@ public partial class MainScript : MonoBehaviour
 		
 	private void AnimateHorse(float dt)
 	{
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 			if(horseGoingUp[i]){
 				horseCurrentAngle[i] += horseRotationSpeed * Time.deltaTime;
-				if(horseCurrentAngle[i] >= 10){
+				if(horseCurrentAngle[i] >= horseMaximumAngle){
 					horseGoingUp[i] = !horseGoingUp[i];
 				}
 			}
@@ -159,7 +159,7 @@ public partial class MainScript : MonoBehaviour
 		
 	private void AnimateHand(float dt)
 	{
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 	
 			if(handGoingUp[i]){
@@ -191,7 +191,7 @@ public partial class MainScript : MonoBehaviour
 	{
 		for(int i = 0; i < maximumUpgradesNumber; i++)
 		{
-			upgradesPrices[i] = 10;
+			upgradesPrices[i] = upgradesBasePrice;
 			
 			for(int j = 0; j < i; j++)
 			{
@@ -199,7 +199,7 @@ public partial class MainScript : MonoBehaviour
 			}
 		}
 		
-		for(int i = 0; i < 9; i++)
+		for(int i = 0; i < maximumAccelerationLevels; i++)
 		{
 			switch(i){
 				case 0:

@@ -196,13 +196,13 @@ public partial class MainScript : MonoBehaviour {
 	{
 		tapLabels[tapLabelsCounter].guiText.text = "+"+(int)gasMaximumSpeed;
 		tapLabelsAlphas[tapLabelsCounter] = 1;
-		tapLabels[tapLabelsCounter].guiText.fontSize = (int)Random.Range(minTapLabelsSize,100);
+		tapLabels[tapLabelsCounter].guiText.fontSize = Random.Range(minTapLabelsSize,maxTapLabelsSize);
 		tapLabels[tapLabelsCounter].guiText.color = new Color(1,1,1,tapLabelsAlphas[tapLabelsCounter]);
 		tapLabelsSpeeds[tapLabelsCounter] = Random.Range(minTapLabelsSpeed,maxTapLabelsSpeed);
 		tapLabels[tapLabelsCounter].guiText.transform.position = new Vector3((gasButton.position.x+Random.Range(-gasButton.size.x/2,gasButton.size.x/2)+visibleScreenWidth/2)/visibleScreenWidth,(gasButton.position.y+Random.Range(gasButton.size.y*0.375f,gasButton.size.y*0.8f)+screenHeight/2)/screenHeight,tapLabels[tapLabelsCounter].guiText.transform.position.z);
 		
 		tapLabelsCounter++;
-		if(tapLabelsCounter >= 7) tapLabelsCounter = 0;
+		if(tapLabelsCounter >= maximumTapLabels) tapLabelsCounter = 0;
     }
 
 	private void SetNewCarType(int tCarType)

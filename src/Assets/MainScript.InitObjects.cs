@@ -45,7 +45,7 @@ public partial class MainScript : MonoBehaviour {
 		plusSeven1.guiText.color = new Color(1, 1, 1, 0);
 		plusSeven1.guiText.transform.position = new Vector3(-999, 0, -200);
 
-		for (int a = 0; a < 7; a++) {
+		for (int a = 0; a < maximumTapLabels; a++) {
 			tapLabels[a] = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 			tapLabels[a].guiText.text = "+10";
 			tapLabels[a].guiText.fontSize = (int)(70*sizeMultiplier);
@@ -587,7 +587,7 @@ public partial class MainScript : MonoBehaviour {
 		destinationLabel.guiText.fontSize = 12*sizeMultiplier;
 		destinationLabel.layer = 8;
 		
-		for (int a = 0; a < 5; a++) {
+		for (int a = 0; a < maximumFlashLights; a++) {
 			flashLights[a] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 			flashLights[a]._spriteContainer = GameTexture;
 			flashLights[a].frameName = "whiteRect";
@@ -615,7 +615,7 @@ public partial class MainScript : MonoBehaviour {
 		}
 		
 		for (int a = 0; a < 5; a++) {
-			for (int c = 0; c < 3; c++) {
+			for (int c = 0; c < maximumNumbers; c++) {
 				numberSprites[c+a*3] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 				numberSprites[c+a*3]._spriteContainer = GameTexture;
 				numberSprites[c+a*3].frameName = "number0";
@@ -696,7 +696,7 @@ public partial class MainScript : MonoBehaviour {
 			}
 		}
 		
-		for (int a = 0; a < 4; a++) {
+		for (int a = 0; a < maximumItemsNumber; a++) {
 			upgradeItems1[a] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 			upgradeItems1[a]._spriteContainer = GameTexture;
 			upgradeItems1[a].frameName = "item1";
@@ -754,7 +754,7 @@ public partial class MainScript : MonoBehaviour {
 			upgradeItems5[a].position = new Vector2(itemsBaseX + itemsDX*a + item5DX, item5DY + upgradeBackgrounds1[4].position.y);
 			upgradeItems5[a].gameObject.renderer.enabled = false;
 		}
-		for (int a = 0; a < 4; a++) {
+		for (int a = 0; a < maximumItemsNumber; a++) {
 			switch(a) {
 			case 0:
 				legTimer[a] = 0;
@@ -782,8 +782,8 @@ public partial class MainScript : MonoBehaviour {
 				break;
 			}
 			hamsterCurrentAngle[a] = 0;
-			treeCurrentAngle[a] = UnityEngine.Random.Range(-10f, 10f);
-			horseCurrentAngle[a] = UnityEngine.Random.Range(horseMinimumAngle, 10f);
+			treeCurrentAngle[a] = UnityEngine.Random.Range(treeMinimumAngle, treeMaximumAngle);
+			horseCurrentAngle[a] = UnityEngine.Random.Range(horseMinimumAngle, horseMaximumAngle);
 			handCurrentDistance[a] = UnityEngine.Random.Range(handMinimumDistance, handMaximumDistance);
 			hamsterGoingUp[a] = false;
 			if (UnityEngine.Random.Range(0, 2) == 0) {treeGoingUp[a] = false;}
@@ -794,7 +794,7 @@ public partial class MainScript : MonoBehaviour {
 			else {handGoingUp[a] = true;}
 		}
 		
-		for (int a = 0; a < 7; a++) {
+		for (int a = 0; a < maximumRoadSticks; a++) {
 			roadSigns[a] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 			roadSigns[a]._spriteContainer = GameTexture;
 			roadSigns[a].frameName = "stick";
@@ -807,7 +807,7 @@ public partial class MainScript : MonoBehaviour {
 			roadSigns[a].gameObject.layer = 8;
 		}
 		
-		for (int a = 0; a < 10; a++) {
+		for (int a = 0; a < maximumCoinsNumber; a++) {
 			coinsSprites[a] = OT.CreateObject(OTObjectType.Sprite).GetComponent<OTSprite>();
 			coinsSprites[a]._spriteContainer = GameTexture;
 			coinsSprites[a].frameName = "coinBig";

@@ -9,7 +9,7 @@ public partial class MainScript : MonoBehaviour
 	{
 		if (turboIsIn)
 		{
-			turboBackground.alpha += 2.0f*Time.deltaTime;
+			turboBackground.alpha += turboBacksOpacityInSpeed*Time.deltaTime;
 			turboSubBackground11.alpha = turboBackground.alpha;
 			turboSubBackground12.alpha = turboBackground.alpha;
 			turboSubBackground21.alpha = turboBackground.alpha;
@@ -31,7 +31,7 @@ public partial class MainScript : MonoBehaviour
 		}
 		else
 		{
-			turboBackground.alpha -= 2.0f*Time.deltaTime;
+			turboBackground.alpha -= turboBacksOpacityOutSpeed*Time.deltaTime;
 			turboSubBackground11.alpha = turboBackground.alpha;
 			turboSubBackground12.alpha = turboBackground.alpha;
 			turboSubBackground21.alpha = turboBackground.alpha;
@@ -68,7 +68,7 @@ public partial class MainScript : MonoBehaviour
 
 			if(isDay)
 			{
-				if(Random.Range(0.0f,1.0f) < 0.01f && isStart == false)
+				if(Random.Range(0.0f,1.0f) < dayChanceOfDeer && isStart == false)
 				{
 					if(standingDeer.position.x > 1000*distanceMultiplier
 					   || standingDeer.position.x < -1000*distanceMultiplier)
@@ -272,7 +272,7 @@ public partial class MainScript : MonoBehaviour
 			SetNewTapLabel();
 
 			float prevGasProgress = gasProgress;
-			gasProgress += 7;
+			gasProgress += gasProgressClick;
 
 			if(prevGasProgress < 150 && gasProgress >= 150)
 			{
@@ -354,7 +354,7 @@ public partial class MainScript : MonoBehaviour
 					break;
 			}
 			
-			gasAutoTimer = 0.1f;
+			gasAutoTimer = gasAutoTime;
 			userClicks++;
 			
 			gasEnabled = true;
@@ -379,7 +379,7 @@ public partial class MainScript : MonoBehaviour
 		int maximumCoin = -1;
 		float maximumX = -99999;
 		
-		for(int i = 0; i < 10; i++)
+		for(int i = 0; i < maximumCoinsNumber; i++)
 		{
 			if(coinsPositions[i].x > maximumX)
 			{
@@ -396,7 +396,7 @@ public partial class MainScript : MonoBehaviour
 		int maximumRoadSign = -1;
 		float maximumX = -9999;
 		
-		for(int i = 0; i < 7; i++)
+		for(int i = 0; i < maximumRoadSticks; i++)
 		{
 			if(roadSignsPositions[i].x > maximumX)
 			{
@@ -473,19 +473,19 @@ public partial class MainScript : MonoBehaviour
 				currentDX1 += dX1;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x - dX1,
 				                                        upgradeItems1[i].position.y);
 				if(upgradeItems1[i].position.x < minimumX)
 				{
-					upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x + 4*itemsDX,
+					upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x + maximumItemsNumber*itemsDX,
 					                                        upgradeItems1[i].position.y);
 				}
 				
 				if(upgradeItems1[i].position.x > maximumX)
 				{
-					upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x - 4*itemsDX,
+					upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x - maximumItemsNumber*itemsDX,
 					                                        upgradeItems1[i].position.y);
 				}
 			}
@@ -535,20 +535,20 @@ public partial class MainScript : MonoBehaviour
 				dX2 = maximumDX2- currentDX2;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems2[i].position = new Vector2(upgradeItems2[i].position.x - dX2,
 				                                        upgradeItems2[i].position.y);
 				
 				if(upgradeItems2[i].position.x < minimumX)
 				{
-					upgradeItems2[i].position = new Vector2(upgradeItems2[i].position.x + 4*itemsDX,
+					upgradeItems2[i].position = new Vector2(upgradeItems2[i].position.x + maximumItemsNumber*itemsDX,
 					                                        upgradeItems2[i].position.y);
 				}
 				
 				if(upgradeItems2[i].position.x > maximumX)
 				{
-					upgradeItems2[i].position = new Vector2(upgradeItems2[i].position.x - 4*itemsDX,
+					upgradeItems2[i].position = new Vector2(upgradeItems2[i].position.x - maximumItemsNumber*itemsDX,
 					                                        upgradeItems2[i].position.y);
 				}
 			}
@@ -581,19 +581,19 @@ public partial class MainScript : MonoBehaviour
 				currentDX2 += dX2;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems2a[i].position = new Vector2(upgradeItems2a[i].position.x - dX2,
 				                                         upgradeItems2a[i].position.y);
 				if(upgradeItems2a[i].position.x < minimumX)
 				{
-					upgradeItems2a[i].position = new Vector2(upgradeItems2a[i].position.x + 4*itemsDX,
+					upgradeItems2a[i].position = new Vector2(upgradeItems2a[i].position.x + maximumItemsNumber*itemsDX,
 					                                         upgradeItems2a[i].position.y);
 				}
 				
 				if(upgradeItems2a[i].position.x > maximumX)
 				{
-					upgradeItems2a[i].position = new Vector2(upgradeItems2a[i].position.x - 4*itemsDX,
+					upgradeItems2a[i].position = new Vector2(upgradeItems2a[i].position.x - maximumItemsNumber*itemsDX,
 					                                         upgradeItems2a[i].position.y);
 				}
 			}
@@ -650,19 +650,19 @@ public partial class MainScript : MonoBehaviour
 				currentDX3 += dX3;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems3[i].position = new Vector2(upgradeItems3[i].position.x - dX3,
 				                                        upgradeItems3[i].position.y);
 				if(upgradeItems3[i].position.x < minimumX)
 				{
-					upgradeItems3[i].position = new Vector2(upgradeItems3[i].position.x + 4*itemsDX,
+					upgradeItems3[i].position = new Vector2(upgradeItems3[i].position.x + maximumItemsNumber*itemsDX,
 					                                        upgradeItems3[i].position.y);
 				}
 				
 				if(upgradeItems3[i].position.x > maximumX)
 				{
-					upgradeItems3[i].position = new Vector2(upgradeItems3[i].position.x - 4*itemsDX,
+					upgradeItems3[i].position = new Vector2(upgradeItems3[i].position.x - maximumItemsNumber*itemsDX,
 					                                        upgradeItems3[i].position.y);
 				}
 			}
@@ -719,19 +719,19 @@ public partial class MainScript : MonoBehaviour
 				currentDX4 += dX4;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems4[i].position = new Vector2(upgradeItems4[i].position.x - dX4,
 				                                        upgradeItems4[i].position.y);
 				if(upgradeItems4[i].position.x < minimumX)
 				{
-					upgradeItems4[i].position = new Vector2(upgradeItems4[i].position.x + 4*itemsDX,
+					upgradeItems4[i].position = new Vector2(upgradeItems4[i].position.x + maximumItemsNumber*itemsDX,
 					                                        upgradeItems4[i].position.y);
 				}
 				
 				if(upgradeItems4[i].position.x > maximumX)
 				{
-					upgradeItems4[i].position = new Vector2(upgradeItems4[i].position.x - 4*itemsDX,
+					upgradeItems4[i].position = new Vector2(upgradeItems4[i].position.x - maximumItemsNumber*itemsDX,
 					                                        upgradeItems4[i].position.y);
 				}
 			}
@@ -788,19 +788,19 @@ public partial class MainScript : MonoBehaviour
 				currentDX5 += dX5;
 			}
 			
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < maximumItemsNumber; i++)
 			{
 				upgradeItems5[i].position = new Vector2(upgradeItems5[i].position.x - dX5,
 				                                        upgradeItems5[i].position.y);
 				if(upgradeItems5[i].position.x < minimumX)
 				{
-					upgradeItems5[i].position = new Vector2(upgradeItems5[i].position.x + 4*itemsDX,
+					upgradeItems5[i].position = new Vector2(upgradeItems5[i].position.x + maximumItemsNumber*itemsDX,
 					                                        upgradeItems5[i].position.y);
 				}
 				
 				if(upgradeItems5[i].position.x > maximumX)
 				{
-					upgradeItems5[i].position = new Vector2(upgradeItems5[i].position.x - 4*itemsDX,
+					upgradeItems5[i].position = new Vector2(upgradeItems5[i].position.x - maximumItemsNumber*itemsDX,
 					                                        upgradeItems5[i].position.y);
 				}
 			}
@@ -863,7 +863,7 @@ public partial class MainScript : MonoBehaviour
 			                                                          upgradeLabels[i].guiText.transform.position.z);
 		}
 		
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < maximumItemsNumber; i++)
 		{
 			upgradeItems1[i].position = new Vector2(upgradeItems1[i].position.x,
 			                                        upgradeItems1[i].position.y + dY);
@@ -946,7 +946,7 @@ public partial class MainScript : MonoBehaviour
 			{
 				wheelAngles -= wheelsRotationSpeed*dt;
 				
-				if(wheelAngles <= -15)
+				if(wheelAngles <= -wheelsMaximumAngle)
 				{
 					wheelGoLeft = !wheelGoLeft;
 				}
@@ -955,7 +955,7 @@ public partial class MainScript : MonoBehaviour
 			{
 				wheelAngles += wheelsRotationSpeed*dt;
 				
-				if(wheelAngles >= 15)
+				if(wheelAngles >= wheelsMaximumAngle)
 				{
 					wheelGoLeft = !wheelGoLeft;
 				}
@@ -1044,9 +1044,9 @@ public partial class MainScript : MonoBehaviour
 			bonusLabel.guiText.enabled = true;
 			bonusBaseScore += bonusDeltaScore;
 
-			if(bonusBaseScore > 500)
+			if(bonusBaseScore > bonusMaximumScore)
 			{
-				bonusBaseScore = 500;
+				bonusBaseScore = bonusMaximumScore;
 			}
 
 			bonusLabel.guiText.text = "+" + bonusBaseScore;

@@ -218,7 +218,7 @@ public partial class MainScript : MonoBehaviour {
 	
 	void InitSounds()
 	{
-		for(int i = 0; i < 7; i++)
+		for(int i = 0; i < maximumSoundSources; i++)
 		{
 			soundSources[i] = gameObject.AddComponent<AudioSource>();
 		}
@@ -260,7 +260,7 @@ public partial class MainScript : MonoBehaviour {
 			
 			soundSourcesCounter++;
 			
-			if(soundSourcesCounter >= 7)
+			if(soundSourcesCounter >= maximumSoundSources)
 			{
 				soundSourcesCounter = 2;	
 			}
@@ -318,7 +318,7 @@ public partial class MainScript : MonoBehaviour {
 				if(i%4 == 0)
 					tempBonus *= pSpeed;
 			}
-			else if(i < carMaximumSpeed)
+			else if(i < 1000)
 			{
 				tempPoints += (bSpeed*tempBonus)/10f;
 				if(i%10 == 0)

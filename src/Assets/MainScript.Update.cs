@@ -21,7 +21,7 @@ public partial class MainScript : MonoBehaviour
         plusSevenTimer -= Time.deltaTime;
         if((plusOneAlpha > 0)&&(plusOneTimer <= 0))
         {
-            plusOneAlpha -= Time.deltaTime*2;
+            plusOneAlpha -= Time.deltaTime*plusesAlphaSpeed;
             if(plusOneAlpha <= 0)
             {
                 plusOneAlpha = 0;
@@ -29,7 +29,7 @@ public partial class MainScript : MonoBehaviour
         }
         if((plusSevenAlpha > 0)&&(plusSevenTimer <= 0))
         {
-            plusSevenAlpha -= Time.deltaTime*2;
+            plusSevenAlpha -= Time.deltaTime*plusesAlphaSpeed;
             if(plusSevenAlpha <= 0)
             {
                 plusSevenAlpha = 0;
@@ -43,7 +43,7 @@ public partial class MainScript : MonoBehaviour
         plusSevenTimer1 -= Time.deltaTime;
         if((plusOneAlpha1 > 0)&&(plusOneTimer1 <= 0))
         {
-            plusOneAlpha1 -= Time.deltaTime*2;
+            plusOneAlpha1 -= Time.deltaTime*plusesAlphaSpeed;
             if(plusOneAlpha1 <= 0)
             {
                 plusOneAlpha1 = 0;
@@ -51,7 +51,7 @@ public partial class MainScript : MonoBehaviour
         }
         if((plusSevenAlpha1 > 0)&&(plusSevenTimer1 <= 0))
         {
-            plusSevenAlpha1 -= Time.deltaTime*2;
+            plusSevenAlpha1 -= Time.deltaTime*plusesAlphaSpeed;
             if(plusSevenAlpha1 <= 0)
             {
                 plusSevenAlpha1 = 0;
@@ -59,11 +59,11 @@ public partial class MainScript : MonoBehaviour
         }
         plusOne1.guiText.color = new Color(1, 1, 1, plusOneAlpha1);
         plusSeven1.guiText.color = new Color(1, 1, 1, plusSevenAlpha1);
-        for(int i = 0; i < 7; i++)
+        for(int i = 0; i < maximumTapLabels; i++)
         {
             if(tapLabelsAlphas[i] > 0)
             {
-                tapLabelsAlphas[i] -= 1f*Time.deltaTime;
+                tapLabelsAlphas[i] -= tapLabelsSpeed*Time.deltaTime;
                 if(tapLabelsAlphas[i] <= 0)
                 {
                     tapLabelsAlphas[i] = 0;
@@ -100,7 +100,7 @@ public partial class MainScript : MonoBehaviour
             {
                 if(isQuickFlashingIn)
                 {
-                    miniGameFlash.alpha += 3f*Time.deltaTime;
+                    miniGameFlash.alpha += quickFlashSpeed*Time.deltaTime;
                     if(miniGameFlash.alpha >= 1)
                     {
                         miniGameFlash.alpha = 1;
@@ -143,7 +143,7 @@ public partial class MainScript : MonoBehaviour
                 }
                 else
                 {
-                    miniGameFlash.alpha -= 3f*Time.deltaTime;
+                    miniGameFlash.alpha -= quickFlashSpeed*Time.deltaTime;
                     if(miniGameFlash.alpha <= 0)
                     {
                         miniGameFlash.alpha = 0;
@@ -181,14 +181,14 @@ public partial class MainScript : MonoBehaviour
                         preloadIsVisible = !preloadIsVisible;
                         if(bonusLabel.guiText.text != "Tap")
                         {
-                            preloadTimer = 0.5f;
+                            preloadTimer = preloadInvisibleTime;
                         }
                         else
                         {
-                            preloadTimer = 0.2f;
+                            preloadTimer = preloadTapInvisibleTime;
                         }
                         bonusLabel.guiText.enabled = false;
-                        if(tapsCounter >= 3)
+                        if(tapsCounter >= maximumTaps)
                         {
                             inPreloadMode = false;
                         }
@@ -198,11 +198,11 @@ public partial class MainScript : MonoBehaviour
                         preloadIsVisible = !preloadIsVisible;
                         if((bonusLabel.guiText.text != "Tap")&&(bonusLabel.guiText.text != "1"))
                         {
-                            preloadTimer = 0.5f;
+                            preloadTimer = preloadVisibleTime;
                         }
                         else
                         {
-                            preloadTimer = 0.2f;
+                            preloadTimer = preloadTapVisibleTime;
                         }
                         bonusLabel.guiText.enabled = true;
                         if(bonusLabel.guiText.text == "3")
@@ -280,7 +280,7 @@ public partial class MainScript : MonoBehaviour
                     if(isMiniGame)
                     {
                         inPreloadMode = true;
-                        preloadTimer = 0.5f;
+                        preloadTimer = preloadVisibleTime;
                         preloadIsVisible = true;
                         tapsCounter = 0;
                         bonusLabel.guiText.enabled = true;
@@ -334,7 +334,7 @@ public partial class MainScript : MonoBehaviour
             }
             if(catBackground.renderer.enabled == false)
             {
-                for(int i = 0; i < 10; i++)
+                for(int i = 0; i < maximumCoinsNumber; i++)
                 {
                     if(coinsSprites[i].position.y < screenHeight/2)
                     {
@@ -360,7 +360,7 @@ public partial class MainScript : MonoBehaviour
                             if(catBackground.renderer.enabled == false)
                             {
                                 int freeCoin = -1;
-                                for(int i = 0; i < 10; i++)
+                                for(int i = 0; i < maximumCoinsNumber; i++)
                                 {
                                     if((coinsSprites[i].position.y > screenHeight/2)||(coinsSprites[i].position.y < -screenHeight/2))
                                     {
@@ -407,7 +407,7 @@ public partial class MainScript : MonoBehaviour
             else
             {
                 bool isGood = true;
-                for(int i = 0; i < 10; i++)
+                for(int i = 0; i < maximumCoinsNumber; i++)
                 {
                     if(coinsSprites[i].position.y < screenHeight/2)
                     {
@@ -487,7 +487,7 @@ public partial class MainScript : MonoBehaviour
         if(carDeer1.renderer.enabled)
         {
             deerTimer1 += Time.deltaTime;
-            if((deerTimer1 >= 60)&&(helpArrow2.renderer.enabled == false))
+            if((deerTimer1 >= timeToHelp)&&(helpArrow2.renderer.enabled == false))
             {
                 helpArrow2.renderer.enabled = true;
                 helpArrow2.position = new Vector2(carDeer1.position.x + carDeer1.size.x/2 + helpSpecialArrow.size.x/2,carDeer1.position.y);
@@ -504,7 +504,7 @@ public partial class MainScript : MonoBehaviour
         if(carDeer2.renderer.enabled)
         {
             deerTimer2 += Time.deltaTime;
-            if((deerTimer2 >= 60)&&(helpArrow2.renderer.enabled == false))
+            if((deerTimer2 >= timeToHelp)&&(helpArrow2.renderer.enabled == false))
             {
                 helpArrow2.renderer.enabled = true;
                 helpArrow2.position = new Vector2(carDeer2.position.x,carDeer2.position.y + carDeer2.size.y/2 + helpSpecialArrow.size.x/2);
@@ -521,7 +521,7 @@ public partial class MainScript : MonoBehaviour
         if(carDeer3.renderer.enabled)
         {
             deerTimer3 += Time.deltaTime;
-            if((deerTimer3 >= 60)&&(helpArrow2.renderer.enabled == false))
+            if((deerTimer3 >= timeToHelp)&&(helpArrow2.renderer.enabled == false))
             {
                 helpArrow2.renderer.enabled = true;
                 helpArrow2.position = new Vector2(carDeer3.position.x + carDeer2DX - carDeer3DX,carDeer3.position.y + carDeer3.size.y/2 + helpSpecialArrow.size.x/2);
@@ -722,14 +722,14 @@ public partial class MainScript : MonoBehaviour
         }
         if((carDeer1.renderer.enabled == true)||(carDeer2.renderer.enabled == true)||(carDeer3.renderer.enabled == true))
         {
-            if(UnityEngine.Random.Range(0.0f,1.0f) < 0.01f)
+            if(UnityEngine.Random.Range(0.0f,1.0f) < deerSoundChance)
             {
                 PlaySound(8);
             }
         }
         if(pigs.renderer.enabled)
         {
-            if(UnityEngine.Random.Range(0.0f,1.0f) < 0.01f)
+            if(UnityEngine.Random.Range(0.0f,1.0f) < pigSoundChance)
             {
                 if(UnityEngine.Random.Range(0,2) == 0)
                 {
@@ -795,7 +795,7 @@ public partial class MainScript : MonoBehaviour
                     totalDistance = 8000;
                     bottomIsChanging = true;
                     bottomIsChangingDown = true;
-                    for(int i = 0; i < 10; i++)
+                    for(int i = 0; i < maximumCoinsNumber; i++)
                     {
                         coinsPositions[i] = new Vector2(coinsBaseX + i*coinsBaseDX,coinsBaseY);
                     }
@@ -806,7 +806,7 @@ public partial class MainScript : MonoBehaviour
         {
             if(gasIsIncreasing)
             {
-                gasCurrentSpeed += 1;
+                gasCurrentSpeed += gasAcceleration;
                 if(gasCurrentSpeed >= gasMaximumSpeed)
                 {
                     gasCurrentSpeed = gasMaximumSpeed;
@@ -817,7 +817,7 @@ public partial class MainScript : MonoBehaviour
             {
                 if(gasCurrentSpeed != 0)
                 {
-                    gasCurrentSpeed -= 1;
+                    gasCurrentSpeed -= gasAcceleration;
                     if(gasCurrentSpeed <= 0)
                     {
                         gasCurrentSpeed = 0;
@@ -827,8 +827,8 @@ public partial class MainScript : MonoBehaviour
         }
         if(lightsGoingDown)
         {
-            backLights.alpha -= 0.2f*Time.deltaTime;
-            lights.alpha -= 0.2f*Time.deltaTime;
+            backLights.alpha -= lightsOpacitySpeed*Time.deltaTime;
+            lights.alpha -= lightsOpacitySpeed*Time.deltaTime;
             if(lights.alpha <= 0.8)
             {
                 lightsGoingDown = !lightsGoingDown; 
@@ -837,8 +837,8 @@ public partial class MainScript : MonoBehaviour
         }
         else
         {
-            backLights.alpha += 0.2f*Time.deltaTime;
-            lights.alpha += 0.2f*Time.deltaTime;
+            backLights.alpha += lightsOpacitySpeed*Time.deltaTime;
+            lights.alpha += lightsOpacitySpeed*Time.deltaTime;
             if(lights.alpha >= 1)
             {
                 lightsGoingDown = !lightsGoingDown;
@@ -864,10 +864,10 @@ public partial class MainScript : MonoBehaviour
                 dayNightTimer = 0;
                 if(isDay)
                 {
-                    nightOpacity += 0.2f*Time.deltaTime;
-                    if(nightOpacity >= 0.8f)
+                    nightOpacity += nightOpacitySpeed*Time.deltaTime;
+                    if(nightOpacity >= nightMaximumOpacity)
                     {
-                        nightOpacity = 0.8f;
+                        nightOpacity = nightMaximumOpacity;
                         dayNightTimer = nightTime;
                         isDay = !isDay;
                     }
@@ -878,7 +878,7 @@ public partial class MainScript : MonoBehaviour
                 }
                 else
                 {
-                    nightOpacity -= 0.2f*Time.deltaTime;
+                    nightOpacity -= nightOpacitySpeed*Time.deltaTime;
                     if(nightOpacity <= 0)
                     {
                         nightOpacity = 0;
@@ -897,7 +897,7 @@ public partial class MainScript : MonoBehaviour
             saveTimer -= Time.deltaTime;
             if(saveTimer <= 0)
             {
-                saveTimer = 5;
+                saveTimer = saveTime;
                 SaveAllVariables();
             }
         }
@@ -955,7 +955,7 @@ public partial class MainScript : MonoBehaviour
                             zombie.position = new Vector2(999999.999f,zombie.position.y);
                             previousVerticalSpeed = 0;
                             isBack = true;
-                            coins += 100;
+                            coins += moneyForZombie;
                             SetUpgradesColor();
                             deerFlashIn = true;
                             deerFlash.alpha = 0;
@@ -987,7 +987,7 @@ public partial class MainScript : MonoBehaviour
                                 if(tBIsReady)
                                 {
                                     tBClicks = 0;
-                                    tBMaximumClicks += 10;
+                                    tBMaximumClicks += turboAdditive;
                                     tBIsReady = false;
                                     if(userClicks != 0)
                                     {
@@ -997,7 +997,7 @@ public partial class MainScript : MonoBehaviour
                                     turboFlashIsIn = true;
                                     turboFlash.alpha = 0;
                                     turboFlash.position = new Vector2(turboFlash.position.x,turboFlash.position.y - turboFlashDY);
-                                    turboTimer = 15;
+                                    turboTimer = turboTime;
                                     turboOpacityIsChanging = true;
                                     turboOpacityIsIn = true;
                                     turboButtonLabel.guiText.text = "Turbo";
@@ -1130,13 +1130,13 @@ public partial class MainScript : MonoBehaviour
                                         flashLightsIsIn[flashLightsCounter] = true;
                                         flashLightsButton[flashLightsCounter] = u;
                                         flashLightsCounter++;
-                                        if(flashLightsCounter >= 5)
+                                        if(flashLightsCounter >= maximumFlashLights)
                                         {
                                             flashLightsCounter = 0;
                                         }
                                         coins -= (int)upgradesPrices[u];
                                         helpArrow1.renderer.enabled = false;
-                                        upgradesPrices[u] = upgradesPrices[u]*1.2f;
+                                        upgradesPrices[u] = upgradesPrices[u]*priceIncrementPersent;
                                         speeds += upgradesSpeeds[u];
                                         if((speeds >= 5)&&((speeds < 20))&&(carType < 1))
                                         {
@@ -1242,7 +1242,7 @@ public partial class MainScript : MonoBehaviour
                     }
                     if(isCatTouched)
                     {
-                        for(int u = 0; u < 10; u++)
+                        for(int u = 0; u < maximumCoinsNumber; u++)
                         {
                             if((coinsSprites[u].position.y < road1.position.y - road1.size.y/2 - coinRealY*3f/4f)&&(x < coinsSprites[u].position.x + coinsSprites[u].size.x/2)&&(x > coinsSprites[u].position.x - coinsSprites[u].size.x/2)&&(y < coinsSprites[u].position.y + coinsSprites[u].size.y/2)&&(y > coinsSprites[u].position.y - coinsSprites[u].size.y/2))
                             {
@@ -1368,16 +1368,16 @@ public partial class MainScript : MonoBehaviour
                                     {
                                         currentDX1 += deltaX;
                                     }
-                                    for(int n = 0; n < 4; n++)
+                                    for(int n = 0; n < maximumItemsNumber; n++)
                                     {
                                         upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x - deltaX,upgradeItems1[n].position.y);
                                         if(upgradeItems1[n].position.x < minimumX)
                                         {
-                                            upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x + 4*itemsDX,upgradeItems1[n].position.y);
+                                            upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x + maximumItemsNumber*itemsDX,upgradeItems1[n].position.y);
                                         }
                                         if(upgradeItems1[n].position.x > maximumX)
                                         {
-                                            upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x - 4*itemsDX,upgradeItems1[n].position.y);
+                                            upgradeItems1[n].position = new Vector2(upgradeItems1[n].position.x - maximumItemsNumber*itemsDX,upgradeItems1[n].position.y);
                                         }
                                     }
                                     upgradeBackgrounds1[0].position = new Vector2(upgradeBackgrounds1[0].position.x - deltaX,upgradeBackgrounds1[0].position.y);
@@ -1406,25 +1406,25 @@ public partial class MainScript : MonoBehaviour
                                     {
                                         currentDX2 += deltaX;
                                     }
-                                    for(int n = 0; n < 4; n++)
+                                    for(int n = 0; n < maximumItemsNumber; n++)
                                     {
                                         upgradeItems2[n].position = new Vector2(upgradeItems2[n].position.x - deltaX,upgradeItems2[n].position.y);
                                         if(upgradeItems2[n].position.x < minimumX)
                                         {
-                                            upgradeItems2[n].position = new Vector2(upgradeItems2[n].position.x + 4*itemsDX,upgradeItems2[n].position.y);
+                                            upgradeItems2[n].position = new Vector2(upgradeItems2[n].position.x + maximumItemsNumber*itemsDX,upgradeItems2[n].position.y);
                                         }
                                         if(upgradeItems2[n].position.x > maximumX)
                                         {
-                                            upgradeItems2[n].position = new Vector2(upgradeItems2[n].position.x - 4*itemsDX,upgradeItems2[n].position.y);
+                                            upgradeItems2[n].position = new Vector2(upgradeItems2[n].position.x - maximumItemsNumber*itemsDX,upgradeItems2[n].position.y);
                                         }
                                         upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x - deltaX,upgradeItems2a[n].position.y);
                                         if(upgradeItems2a[n].position.x < minimumX)
                                         {
-                                            upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x + 4*itemsDX,upgradeItems2a[n].position.y);
+                                            upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x + maximumItemsNumber*itemsDX,upgradeItems2a[n].position.y);
                                         }
                                         if(upgradeItems2a[n].position.x > maximumX)
                                         {
-                                            upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x - 4*itemsDX,upgradeItems2a[n].position.y);
+                                            upgradeItems2a[n].position = new Vector2(upgradeItems2a[n].position.x - maximumItemsNumber*itemsDX,upgradeItems2a[n].position.y);
                                         }
                                     }
                                     upgradeBackgrounds1[1].position = new Vector2(upgradeBackgrounds1[1].position.x - deltaX,upgradeBackgrounds1[1].position.y);
@@ -1453,16 +1453,16 @@ public partial class MainScript : MonoBehaviour
                                     {
                                         currentDX3 += deltaX;
                                     }
-                                    for(int n = 0; n < 4; n++)
+                                    for(int n = 0; n < maximumItemsNumber; n++)
                                     {
                                         upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x - deltaX,upgradeItems3[n].position.y);
                                         if(upgradeItems3[n].position.x < minimumX)
                                         {
-                                            upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x + 4*itemsDX,upgradeItems3[n].position.y);
+                                            upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x + maximumItemsNumber*itemsDX,upgradeItems3[n].position.y);
                                         }
                                         if(upgradeItems3[n].position.x > maximumX)
                                         {
-                                            upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x - 4*itemsDX,upgradeItems3[n].position.y);
+                                            upgradeItems3[n].position = new Vector2(upgradeItems3[n].position.x - maximumItemsNumber*itemsDX,upgradeItems3[n].position.y);
                                         }
                                     }
                                     upgradeBackgrounds1[2].position = new Vector2(upgradeBackgrounds1[2].position.x - deltaX,upgradeBackgrounds1[2].position.y);
@@ -1491,16 +1491,16 @@ public partial class MainScript : MonoBehaviour
                                     {
                                         currentDX4 += deltaX;
                                     }
-                                    for(int n = 0; n < 4; n++)
+                                    for(int n = 0; n < maximumItemsNumber; n++)
                                     {
                                         upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x - deltaX,upgradeItems4[n].position.y);
                                         if(upgradeItems4[n].position.x < minimumX)
                                         {
-                                            upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x + 4*itemsDX,upgradeItems4[n].position.y);
+                                            upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x + maximumItemsNumber*itemsDX,upgradeItems4[n].position.y);
                                         }
                                         if(upgradeItems4[n].position.x > maximumX)
                                         {
-                                            upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x - 4*itemsDX,upgradeItems4[n].position.y);
+                                            upgradeItems4[n].position = new Vector2(upgradeItems4[n].position.x - maximumItemsNumber*itemsDX,upgradeItems4[n].position.y);
                                         }
                                     }
                                     upgradeBackgrounds1[3].position = new Vector2(upgradeBackgrounds1[3].position.x - deltaX,upgradeBackgrounds1[3].position.y);
@@ -1529,16 +1529,16 @@ public partial class MainScript : MonoBehaviour
                                     {
                                         currentDX5 += deltaX;
                                     }
-                                    for(int n = 0; n < 4; n++)
+                                    for(int n = 0; n < maximumItemsNumber; n++)
                                     {
                                         upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x - deltaX,upgradeItems5[n].position.y);
                                         if(upgradeItems5[n].position.x < minimumX)
                                         {
-                                            upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x + 4*itemsDX,upgradeItems5[n].position.y);
+                                            upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x + maximumItemsNumber*itemsDX,upgradeItems5[n].position.y);
                                         }
                                         if(upgradeItems5[n].position.x > maximumX)
                                         {
-                                            upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x - 4*itemsDX,upgradeItems5[n].position.y);
+                                            upgradeItems5[n].position = new Vector2(upgradeItems5[n].position.x - maximumItemsNumber*itemsDX,upgradeItems5[n].position.y);
                                         }
                                     }
                                     upgradeBackgrounds1[4].position = new Vector2(upgradeBackgrounds1[4].position.x - deltaX,upgradeBackgrounds1[4].position.y);
@@ -1617,7 +1617,7 @@ public partial class MainScript : MonoBehaviour
         realSpeed = (int)GetMax((int)((speeds + (int)gasCurrentSpeed) * ((4 - deerOnCar)/4f)),(int)passiveSpeed);
         if(turboTimer > 0)
         {
-            realSpeed = realSpeed*2;
+            realSpeed = realSpeed*turboMultiplier;
         }
         if(stayTimer > 0)
         {
@@ -1685,7 +1685,7 @@ public partial class MainScript : MonoBehaviour
         {  
             if((speeds != 0)||(gasCurrentSpeed != 0))
             {
-                if((distancePassed/totalDistance >= 0.5f)&&(oldDistancePassed/totalDistance < 0.5f))
+                if((distancePassed/totalDistance >= distanceToBackPercent)&&(oldDistancePassed/totalDistance < distanceToBackPercent))
                 {
                     switch(currentBuilding)
                     {
@@ -1831,7 +1831,7 @@ public partial class MainScript : MonoBehaviour
         {
             if(turboTimer > 0)
             {
-                passiveSpeed = ConvertSpeedToReal((int)(speeds*2 * ((4 - deerOnCar)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed*2 * ((4 - deerOnCar)/4f))),200);
+                passiveSpeed = ConvertSpeedToReal((int)(speeds*turboMultiplier * ((4 - deerOnCar)/4f))) + GetMin(ConvertSpeedToReal((int)(gasCurrentSpeed*turboMultiplier * ((4 - deerOnCar)/4f))),200);
             }
             else
             {
@@ -1897,8 +1897,8 @@ public partial class MainScript : MonoBehaviour
             turboSubBackground31.position = new Vector2((int)turboBackground31 ,turboSubBackground31.position.y);
             turboSubBackground32.position = new Vector2((int)turboBackground32 ,turboSubBackground32.position.y);      
 
-        backgroundPosX1 -= passiveSpeed*Time.deltaTime*0.1f;
-        backgroundPosX2 -= passiveSpeed*Time.deltaTime*0.1f;
+        backgroundPosX1 -= passiveSpeed*Time.deltaTime*backgroundSlowKoeff;
+        backgroundPosX2 -= passiveSpeed*Time.deltaTime*backgroundSlowKoeff;
         if(backgroundPosX1 < -background1.size.x)
         {
             backgroundPosX1 += 2*background1.size.x;
@@ -1939,7 +1939,7 @@ public partial class MainScript : MonoBehaviour
         {
             roadPosX2 += 2*road2.size.x;
         }
-        for(int i = 0; i < 7; i++)
+        for(int i = 0; i < maximumRoadSticks; i++)
         {
             roadSignsPositions[i] = new Vector2(roadSignsPositions[i].x - passiveSpeed*Time.deltaTime, roadSignsPositions[i].y);
             if(roadSignsPositions[i].x < -screenWidth*3/4)
@@ -1951,13 +1951,13 @@ public partial class MainScript : MonoBehaviour
         float distance = passiveSpeed;
         if(isMiniGame == false)
         {
-            for(int i = 0; i < 10; i++)
+            for(int i = 0; i < maximumCoinsNumber; i++)
             {
                 if(Mathf.Abs(car.position.x - coinsSprites[i].position.x) < notFarFromCoin)
                 {
-                    if(distance < 500)
+                    if(distance < minimumCoinsSpeed)
                     {
-                        distance = 500;
+                        distance = minimumCoinsSpeed;
                     }
                 }
                 else
@@ -1990,7 +1990,7 @@ public partial class MainScript : MonoBehaviour
         }
         if(turboTimer > 0)
         {
-            int number = (int)((speeds+itsGasCurrentSpeed)*2 * ((4 - deerOnCar)/4f));
+            int number = (int)((speeds+itsGasCurrentSpeed)*turboMultiplier * ((4 - deerOnCar)/4f));
             int percent = 0;
             switch(deerOnCar)
             {
@@ -2048,7 +2048,7 @@ public partial class MainScript : MonoBehaviour
         {
             if(backsAreChangingTo)
             {
-                backCurrentColor += 1f*Time.deltaTime;
+                backCurrentColor += backFadingSpeed*Time.deltaTime;
                 if(backCurrentColor >= 1)
                 {
                     backCurrentColor = 1;
@@ -2059,7 +2059,7 @@ public partial class MainScript : MonoBehaviour
             }
             else
             {
-                backCurrentColor -= 1f*Time.deltaTime;
+                backCurrentColor -= backFadingSpeed*Time.deltaTime;
                 if(backCurrentColor <= 0)
                 {
                     backCurrentColor = 0;
@@ -2090,10 +2090,10 @@ public partial class MainScript : MonoBehaviour
         }
         if(turboFlashIsIn)
         {
-            turboFlash.alpha += 6f*Time.deltaTime;
-            if(turboFlash.alpha >= 0.8f)
+            turboFlash.alpha += flashInSpeed*Time.deltaTime;
+            if(turboFlash.alpha >= flashMaximumAlpha)
             {
-                turboFlash.alpha = 0.8f;
+                turboFlash.alpha = flashMaximumAlpha;
                 turboFlashIsIn = !turboFlashIsIn;
             }
         }
@@ -2101,29 +2101,29 @@ public partial class MainScript : MonoBehaviour
         {
             if(turboFlash.alpha > 0)
             {
-                turboFlash.alpha -= 3f*Time.deltaTime;
+                turboFlash.alpha -= flashOutSpeed*Time.deltaTime;
                 if(turboFlash.alpha <= 0)
                 {
                     turboFlash.alpha = 0;
                 }
             }    
         }
-        for(int i = 0; i < 5; i++)
+        for(int i = 0; i < maximumFlashLights; i++)
         {
             if(flashLightsButton[i] != -1)
             {
                 if(flashLightsIsIn[i])
                 {
-                    flashLights[i].alpha += 6f*Time.deltaTime;
-                    if(flashLights[i].alpha >= 0.8f)
+                    flashLights[i].alpha += flashInSpeed*Time.deltaTime;
+                    if(flashLights[i].alpha >= flashMaximumAlpha)
                     {
-                        flashLights[i].alpha = 0.8f;
+                        flashLights[i].alpha = flashMaximumAlpha;
                         flashLightsIsIn[i] = !flashLightsIsIn[i];
                     }
                 }
                 else
                 {
-                    flashLights[i].alpha -= 3f*Time.deltaTime;
+                    flashLights[i].alpha -= flashOutSpeed*Time.deltaTime;
                     if(flashLights[i].alpha <= 0)
                     {
                         flashLights[i].alpha = 0;
@@ -2141,16 +2141,16 @@ public partial class MainScript : MonoBehaviour
         for(int i = 0; i < 5; i++)
         {
             levelSprites[i].position = new Vector2(upgradeButtons[i].position.x + levelDX,upgradeButtons[i].position.y + levelDY);
-            for(int u = 0; u < 3; u++)
+            for(int u = 0; u < maximumNumbers; u++)
             {
-                numberSprites[i*3 + u].position = new Vector2(upgradeButtons[i].position.x + numberDX,upgradeButtons[i].position.y + numberDY + u*numberToNumberDY);
+                numberSprites[i*maximumNumbers + u].position = new Vector2(upgradeButtons[i].position.x + numberDX,upgradeButtons[i].position.y + numberDY + u*numberToNumberDY);
             }
         }
         MoveDeer(passiveSpeed*Time.deltaTime);
         MoveZombie(passiveSpeed*Time.deltaTime);
         if((isMiniGame == false)&&(isStart == true))
         {
-            for(int i = 0; i < 10; i++)
+            for(int i = 0; i < maximumCoinsNumber; i++)
             {
                 coinsPositions[i] = new Vector2(-9999,coinsPositions[i].y);
                 coinsSprites[i].position = new Vector2(-9999,coinsPositions[i].y);
@@ -2196,7 +2196,7 @@ public partial class MainScript : MonoBehaviour
         }
         if(deerFlashIn)
         {
-            deerFlash.alpha += 5f*Time.deltaTime;
+            deerFlash.alpha += deerFlashInSpeed*Time.deltaTime;
             if(deerFlash.alpha >= 1f)
             {
                 deerFlash.alpha = 1f;
@@ -2236,7 +2236,7 @@ public partial class MainScript : MonoBehaviour
         }
         if(isMiniGame == false)
         {
-            for(int i = 0; i < 10; i++)
+            for(int i = 0; i < maximumCoinsNumber; i++)
             {
                 if(Mathf.Abs(building.position.x - coinsSprites[i].position.x) < coinsCloseToBuilding)
                 {
@@ -2258,7 +2258,7 @@ public partial class MainScript : MonoBehaviour
         }
         if(isMiniGame == false)
         {
-            for(int i = 0; i < 10; i++)
+            for(int i = 0; i < maximumCoinsNumber; i++)
             {
                 if(Mathf.Abs(car.position.x - coinsSprites[i].position.x) < notFarFromCoin)
                 {
@@ -2272,11 +2272,11 @@ public partial class MainScript : MonoBehaviour
                     coinsSprites[i].position = new Vector2(-9999,coinsBaseY);
                     if(Mathf.Abs(passiveSpeed) < 1)
                     {
-                        coins += 1;
+                        coins += moneyForCoins;
                     }
                     else
                     {
-                        coins += (int)(1*GetMax(realSpeed/passiveSpeed,1));
+                        coins += (int)(moneyForCoins*GetMax(realSpeed/passiveSpeed,1));
                     }
                     PlaySound(11);
                     coinsSprites[i].size = new Vector2(coinRealX,coinRealY); 

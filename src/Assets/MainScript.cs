@@ -246,9 +246,9 @@ public partial class MainScript : MonoBehaviour {
 	float coinRealX;
 	float coinRealY;
 	
-	int[] accelerationLevels = new int[9];
+	int[] accelerationLevels = new int[maximumAccelerationLevels];
 	
-	GameObject[] tapLabels = new GameObject[7];
+	GameObject[] tapLabels = new GameObject[maximumTapLabels];
 	GameObject youLabel;
 	GameObject destinationLabel;
 	GameObject updateLabel;
