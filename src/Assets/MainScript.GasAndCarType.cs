@@ -132,60 +132,49 @@ public partial class MainScript : MonoBehaviour {
 
 	private void SetGasSpeed()
 	{
-		int tStep = -1;
-
 		if(gasProgress < 150)
 		{
 			gasMaximumSpeed = accelerationLevels[0];
-			tStep = 0;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*(gasProgress/150),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 150 && gasProgress < 450)
 		{
 			gasMaximumSpeed = accelerationLevels[1];
-			tStep = 1;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-150)/300),gasProgressBar.size.y);
 		}
 		else if(gasProgress >= 450 && gasProgress < 900)
 		{
 			gasMaximumSpeed = accelerationLevels[2];
-			tStep = 2;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-450)/450),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 900 && gasProgress < 1400)
 		{
 			gasMaximumSpeed = accelerationLevels[3];
-			tStep = 3;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-900)/500),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 1400 && gasProgress < 1950)
 		{
 			gasMaximumSpeed = accelerationLevels[4];
-			tStep = 4;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-1400)/550),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 1950 && gasProgress < 2550)
 		{
 			gasMaximumSpeed = accelerationLevels[5];
-			tStep = 5;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-1950)/600),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 2550 && gasProgress < 3200)
 		{
 			gasMaximumSpeed = accelerationLevels[6];
-			tStep = 6;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-2550)/650),gasProgressBar.size.y);
         }
 		else if(gasProgress >= 3200 && gasProgress < 3900)
 		{
 			gasMaximumSpeed = accelerationLevels[7];
-			tStep = 7;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-3200)/700),gasProgressBar.size.y);
         }
 		else
 		{
 			gasMaximumSpeed = accelerationLevels[8];
-			tStep = 8;
 			gasProgressBar.size = new Vector2(visibleScreenWidth*1.1f*((gasProgress-3900)/300),gasProgressBar.size.y);
         }
 

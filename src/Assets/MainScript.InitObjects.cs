@@ -23,32 +23,32 @@ public partial class MainScript : MonoBehaviour {
 
 		plusOne = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 		plusOne.guiText.text = "+1";
-		plusOne.guiText.fontSize = (int)(60*sizeMultiplier);
+		plusOne.guiText.fontSize = 60*sizeMultiplier;
 		plusOne.guiText.color = new Color(1, 1, 1, 0);
 		plusOne.guiText.transform.position = new Vector3(-999, 0, -200);
 		
 		plusOne1 = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 		plusOne1.guiText.text = "+1";
-		plusOne1.guiText.fontSize = (int)(60*sizeMultiplier);
+		plusOne1.guiText.fontSize = 60*sizeMultiplier;
 		plusOne1.guiText.color = new Color(1, 1, 1, 0);
 		plusOne1.guiText.transform.position = new Vector3(-999, 0, -200);
 
 		plusSeven = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 		plusSeven.guiText.text = "+7";
-		plusSeven.guiText.fontSize = (int)(60*sizeMultiplier);
+		plusSeven.guiText.fontSize = 60*sizeMultiplier;
 		plusSeven.guiText.color = new Color(1, 1, 1, 0);
 		plusSeven.guiText.transform.position = new Vector3(-999, 0, -200);
 		
 		plusSeven1 = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 		plusSeven1.guiText.text = "+7";
-		plusSeven1.guiText.fontSize = (int)(60*sizeMultiplier);
+		plusSeven1.guiText.fontSize = 60*sizeMultiplier;
 		plusSeven1.guiText.color = new Color(1, 1, 1, 0);
 		plusSeven1.guiText.transform.position = new Vector3(-999, 0, -200);
 
 		for (int a = 0; a < maximumTapLabels; a++) {
 			tapLabels[a] = (GameObject)Instantiate(prefabPlus,new Vector3(-999, 0, -200),Quaternion.identity);
 			tapLabels[a].guiText.text = "+10";
-			tapLabels[a].guiText.fontSize = (int)(70*sizeMultiplier);
+			tapLabels[a].guiText.fontSize = 70*sizeMultiplier;
 			tapLabels[a].layer = 8;
 			tapLabels[a].guiText.color = new Color(1, 1, 1, 0);
 			tapLabels[a].guiText.transform.position = new Vector3(-999, 0, -200);
@@ -57,7 +57,7 @@ public partial class MainScript : MonoBehaviour {
 		
 		updateLabel = (GameObject)Instantiate(prefabLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		updateLabel.guiText.text = "Update";
-		updateLabel.guiText.fontSize = (int)(70*sizeMultiplier);
+		updateLabel.guiText.fontSize = 70*sizeMultiplier;
 		updateLabel.layer = 8;
 		updateLabel.guiText.color = new Color(0, 0, 0, 1);
 		updateLabel.guiText.transform.position = new Vector3((newVersionButton.position.x + visibleScreenWidth/2)/visibleScreenWidth,(newVersionButton.position.y - newVersionButton.size.y*0.375f + screenHeight/2)/screenHeight, -200);
@@ -115,7 +115,7 @@ public partial class MainScript : MonoBehaviour {
 		topLabel.depth = -700;
 		topLabel.transparent = true;
 		topLabel.size = new Vector2(topLabel.size.x, topLabel.size.y);
-		topLabelY = (float)screenHeight/2 - topLabel.size.y/2 - bannerHeight;
+		topLabelY = screenHeight/2 - topLabel.size.y/2 - bannerHeight;
 		topLabel.position = new Vector2(0, topLabelY);
 		topLabel.gameObject.layer = 8;
 		
@@ -692,7 +692,7 @@ public partial class MainScript : MonoBehaviour {
 			upgradePriceSigns[a].size = new Vector2(upgradePriceSigns[a].size.x, upgradePriceSigns[a].size.y);
 			upgradePriceSigns[a].position = new Vector2(-9999, 0);
 			if (a >= 5) {
-				upgradePriceSigns[a].gameObject.transform.renderer.enabled = false;
+				upgradePriceSigns[a].gameObject.renderer.enabled = false;
 			}
 		}
 		
@@ -844,13 +844,13 @@ public partial class MainScript : MonoBehaviour {
 		coinLabel = (GameObject)Instantiate(prefabRightLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		coinLabel.guiText.transform.position = new Vector3((coinLabelX + visibleScreenWidth/2)/visibleScreenWidth,(coinLabelY + screenHeight/2)/screenHeight, -200);
 		coinLabel.guiText.text = ""+coins;
-		coinLabel.guiText.fontSize = (int)(24*sizeMultiplier);
+		coinLabel.guiText.fontSize = 24*sizeMultiplier;
 		coinLabel.layer = 8;
 		
 		speedLabel = (GameObject)Instantiate(prefabRightLabel,new Vector3(-999, 0, -200),Quaternion.identity);
 		speedLabel.guiText.transform.position = new Vector3((speedLabelX + visibleScreenWidth/2)/visibleScreenWidth,(speedLabelY + screenHeight/2)/screenHeight, -200);
 		speedLabel.guiText.text = ""+speeds;
-		speedLabel.guiText.fontSize = (int)(24*sizeMultiplier);
+		speedLabel.guiText.fontSize = 24*sizeMultiplier;
 		
 		speedLabel.layer = 8;
 		
@@ -941,7 +941,7 @@ public partial class MainScript : MonoBehaviour {
 		
 		turboButtonLabel = (GameObject)Instantiate(prefabTurbo,new Vector3(-999, 0, -200),Quaternion.identity);
 		turboButtonLabel.guiText.transform.position = new Vector3((turboOnButton.position.x + visibleScreenWidth/2)/visibleScreenWidth,(turboOnButton.position.y + turboButtonLabelDY + screenHeight/2)/screenHeight, -200);
-		turboButtonLabel.guiText.fontSize = (int)(24*sizeMultiplier);
+		turboButtonLabel.guiText.fontSize = 24*sizeMultiplier;
 		turboButtonLabel.guiText.text = tBClicks+"/"+tBMaximumClicks+"\nTaps";
 		
 		turboButtonLabel.layer = 8;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Xml.Serialization;
 using System;
 using Random = UnityEngine.Random;
 

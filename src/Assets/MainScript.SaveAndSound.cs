@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Text;
 
 public partial class MainScript : MonoBehaviour {
 

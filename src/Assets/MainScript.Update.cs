@@ -939,10 +939,8 @@ public partial class MainScript : MonoBehaviour
             Touch touch = Input.GetTouch(i);
             if(touch.phase == TouchPhase.Began)
             {
-                float x = 0;
-                float y = 0;
-                x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
-                y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
+                float x = (touch.position.x * visibleScreenWidth / Screen.width) - visibleScreenWidth/2;
+                float y = (touch.position.y * screenHeight / Screen.height) - screenHeight/2;
                 if((isMiniGame == false)&&(newVersionLabel.renderer.enabled == false)&&(isStart == false))
                 {
                     bool isBack = false;
@@ -1285,10 +1283,8 @@ public partial class MainScript : MonoBehaviour
             {
                 for(int u = 0; u < maximumUpgradesNumber; u++)
                 {
-                    float x = 0;
-                    float y = 0;
-                    x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
-                    y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
+                    float x = (touch.position.x * visibleScreenWidth / Screen.width) - visibleScreenWidth/2;
+                    float y = (touch.position.y * screenHeight / Screen.height) - screenHeight/2;
                     if((x < upgradeBackgrounds1[u].position.x + upgradeBackgrounds1[u].size.x/2)&&(x > upgradeBackgrounds1[u].position.x - upgradeBackgrounds1[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2)||
                         (x < upgradeBackgrounds2[u].position.x + upgradeBackgrounds2[u].size.x/2)&&(x > upgradeBackgrounds2[u].position.x - upgradeBackgrounds2[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2))  
                     {
@@ -1336,10 +1332,8 @@ public partial class MainScript : MonoBehaviour
                 }
                 if(currentBackTouched != -1)
                 {
-                    float x = 0;
-                    float y = 0;
-                    x = (touch.position.x * visibleScreenWidth / (float)Screen.width) - visibleScreenWidth/2;
-                    y = (touch.position.y * screenHeight / (float)Screen.height) - screenHeight/2;
+                    float x = (touch.position.x * visibleScreenWidth / Screen.width) - visibleScreenWidth/2;
+                    float y = (touch.position.y * screenHeight / Screen.height) - screenHeight/2;
                     for(int u = 0; u < maximumUpgradesNumber; u++)
                     {
                         if((x < upgradeBackgrounds1[u].position.x + upgradeBackgrounds1[u].size.x/2)&&(x > upgradeBackgrounds1[u].position.x - upgradeBackgrounds1[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2)||                      

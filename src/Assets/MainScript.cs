@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Xml.Serialization;
 
 public partial class MainScript : MonoBehaviour {
 	private const float plusesAlphaSpeed = 2.0f;
