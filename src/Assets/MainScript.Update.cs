@@ -943,8 +943,8 @@ public partial class MainScript : MonoBehaviour
                 float y = (touch.position.y * screenHeight / Screen.height) - screenHeight/2;
                 if((isMiniGame == false)&&(newVersionLabel.renderer.enabled == false)&&(isStart == false))
                 {
-                    bool isBack = false;
-                    if(isBack == false)
+                    bool isTouchHandled = false;
+                    if(isTouchHandled == false)
                     {
                         if((x < zombie.position.x + zombie.size.x/2)&&(x > zombie.position.x - zombie.size.x/2)&&(y < zombie.position.y + zombie.size.y/2)&&(y > zombie.position.y - zombie.size.y/2))
                         {
@@ -952,23 +952,23 @@ public partial class MainScript : MonoBehaviour
                             zombieCoin.position = zombie.position;
                             zombie.position = new Vector2(999999.999f,zombie.position.y);
                             previousVerticalSpeed = 0;
-                            isBack = true;
+                            isTouchHandled = true;
                             coins += moneyForZombie;
                             SetUpgradesColor();
                             deerFlashIn = true;
                             deerFlash.alpha = 0;
                         }
                     }
-                    if((bottomIsChanging == false)&&(isBack == false))
+                    if((bottomIsChanging == false)&&(isTouchHandled == false))
                     {
                         if((x < gasButton.position.x + gasButton.size.x/2)&&(x > gasButton.position.x - gasButton.size.x/2)&&(y < gasButton.position.y + gasButton.size.y/2)&&(y > gasButton.position.y - gasButton.size.y/2))
                         {
                             previousVerticalSpeed = 0;
                             DoClick();
-                            isBack = true;
+                            isTouchHandled = true;
                         }
                     }
-                    if((bottomIsChanging == false)&&(isBack == false))
+                    if((bottomIsChanging == false)&&(isTouchHandled == false))
                     {
                         if((x < turboOnButton.position.x + turboOnButton.size.x/2)&&(x > turboOnButton.position.x - turboOnButton.size.x/2)&&(y < turboOnButton.position.y + turboOnButton.size.y/2)&&(y > turboOnButton.position.y - turboOnButton.size.y/2))
                         {
@@ -976,12 +976,12 @@ public partial class MainScript : MonoBehaviour
                             {
                                 PlaySound(1);
                                 previousVerticalSpeed = 0;
-                                isBack = true;
+                                isTouchHandled = true;
                             }
                             else
                             {
                                 previousVerticalSpeed = 0;
-                                isBack = true;
+                                isTouchHandled = true;
                                 if(tBIsReady)
                                 {
                                     tBClicks = 0;
@@ -1010,20 +1010,20 @@ public partial class MainScript : MonoBehaviour
                             }   
                         }
                     }
-                    if((isBack == false)&&(bonusButton.renderer.enabled == true))
+                    if((isTouchHandled == false)&&(bonusButton.renderer.enabled == true))
                     {
                         if((x < bonusButton.position.x + bonusButton.size.x/2)&&(x > bonusButton.position.x - bonusButton.size.x/2)&&(y < bonusButton.position.y + bonusButton.size.y/2)&&(y > bonusButton.position.y - bonusButton.size.y/2))
                         {
                             PlaySound(4);
                             previousVerticalSpeed = 0;
-                            isBack = true;
+                            isTouchHandled = true;
                             coins += bonusBaseScore;
                             SetUpgradesColor();
                             bonusLabel.guiText.enabled = false;
                             bonusButton.renderer.enabled = false;
                         }
                     }
-                    if((isBack == false)&&(rateButton.renderer.enabled == true))
+                    if((isTouchHandled == false)&&(rateButton.renderer.enabled == true))
                     {
                         if((x < rateButton.position.x + rateButton.size.x/2)&&(x > rateButton.position.x - rateButton.size.x/2)&&(y < rateButton.position.y + rateButton.size.y/2)&&(y > rateButton.position.y - rateButton.size.y/2))
                         {
@@ -1031,24 +1031,24 @@ public partial class MainScript : MonoBehaviour
                             isRatePressed = true;
                             rateButton.renderer.enabled = false;
                             showRateMe = false;
-                            isBack = true;
+                            isTouchHandled = true;
                             Application.OpenURL("market://details?id=com.lantanor.vanride");
                         }
                     }
-                    if(isBack == false)
+                    if(isTouchHandled == false)
                     {
                         if((x < bottomLabel.position.x + bottomLabel.size.x/2)&&(x > bottomLabel.position.x - bottomLabel.size.x/2)&&(y < bottomLabel.position.y + bottomLabel.size.y/2)&&(y > bottomLabel.position.y - bottomLabel.size.y/2))
                         {
-                            isBack = true;
+                            isTouchHandled = true;
                         }
                     }
-                    if((isBack == false)&&(carDeer1.renderer.enabled == true))
+                    if((isTouchHandled == false)&&(carDeer1.renderer.enabled == true))
                     {
                         if((x < carDeer1.position.x + carDeer1.size.x/2)&&(x > carDeer1.position.x - carDeer1.size.x/2)&&(y < carDeer1.position.y + carDeer1.size.y/2)&&(y > carDeer1.position.y - carDeer1.size.y/2))
                         {
                             carDeer1.renderer.enabled = false;
                             PlaySound(7);
-                            isBack = true;
+                            isTouchHandled = true;
                             deerFlashIn = true;
                             deerFlash.alpha = 0;
                             if(currentArrowDeer == 1)
@@ -1057,13 +1057,13 @@ public partial class MainScript : MonoBehaviour
                             }
                         }
                     }
-                    if((isBack == false)&&(carDeer3.renderer.enabled == true))
+                    if((isTouchHandled == false)&&(carDeer3.renderer.enabled == true))
                     {
                         if((x < carDeer3.position.x + carDeer3.size.x/2)&&(x > carDeer3.position.x - carDeer3.size.x/2)&&(y < carDeer3.position.y + carDeer3.size.y/2)&&(y > carDeer3.position.y - carDeer3.size.y/2))
                         {
                             carDeer3.renderer.enabled = false;
                             PlaySound(7);
-                            isBack = true;
+                            isTouchHandled = true;
                             deerFlashIn = true;
                             deerFlash.alpha = 0;
                             if(currentArrowDeer == 3)
@@ -1072,13 +1072,13 @@ public partial class MainScript : MonoBehaviour
                             }
                         }
                     }
-                    if((isBack == false)&&(carDeer2.renderer.enabled == true))
+                    if((isTouchHandled == false)&&(carDeer2.renderer.enabled == true))
                     {
                         if((x < carDeer2.position.x + carDeer2.size.x/2)&&(x > carDeer2.position.x - carDeer2.size.x/2)&&(y < carDeer2.position.y + carDeer2.size.y/2)&&(y > carDeer2.position.y - carDeer2.size.y/2))
                         {
                             carDeer2.renderer.enabled = false;
                             PlaySound(7);
-                            isBack = true;
+                            isTouchHandled = true;
                             deerFlashIn = true;
                             deerFlash.alpha = 0;
                             if(currentArrowDeer == 2)
@@ -1087,11 +1087,11 @@ public partial class MainScript : MonoBehaviour
                             }
                         }
                     }
-                    if(isBack == false)
+                    if(isTouchHandled == false)
                     {
                         previousVerticalSpeed = 0;
                     }
-                    if(isBack == false)
+                    if(isTouchHandled == false)
                     {
                         for(int u = 0; u < maximumUpgradesNumber; u++)
                         {
@@ -1100,7 +1100,7 @@ public partial class MainScript : MonoBehaviour
                                 if((x < upgradeButtons[u].position.x + upgradeButtons[u].size.x/2)&&(x > upgradeButtons[u].position.x - upgradeButtons[u].size.x/2)&&(y < upgradeButtons[u].position.y + upgradeButtons[u].size.y/2)&&(y > upgradeButtons[u].position.y - upgradeButtons[u].size.y/2))
                                 {
                                     currentVerticalSpeed = 0;
-                                    isBack = true;
+                                    isTouchHandled = true;
                                     if(coins >= (int)upgradesPrices[u])
                                     {
                                         PlaySound(4);
@@ -1180,14 +1180,14 @@ public partial class MainScript : MonoBehaviour
                                     }
                                 }
                             }
-                            if(isBack == false)
+                            if(isTouchHandled == false)
                             {
                                 if((x < upgradeBackgrounds1[u].position.x + upgradeBackgrounds1[u].size.x/2)&&(x > upgradeBackgrounds1[u].position.x - upgradeBackgrounds1[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2)||                      
                                     (x < upgradeBackgrounds2[u].position.x + upgradeBackgrounds2[u].size.x/2)&&(x > upgradeBackgrounds2[u].position.x - upgradeBackgrounds2[u].size.x/2)&&(y < upgradeBackgrounds1[u].position.y + upgradeBackgrounds1[u].size.y/2)&&(y > upgradeBackgrounds1[u].position.y - upgradeBackgrounds1[u].size.y/2))  
                                 {
                                     
                                     currentVerticalSpeed = 0;
-                                    isBack = true;
+                                    isTouchHandled = true;
                                     currentBackTouched = u;
                                     switch(u)
                                     {
@@ -1211,7 +1211,7 @@ public partial class MainScript : MonoBehaviour
                             }
                         }
                     }
-                    if(isBack == false)
+                    if(isTouchHandled == false)
                     {
                         currentVerticalSpeed = 0;
                     }
@@ -1977,14 +1977,14 @@ public partial class MainScript : MonoBehaviour
         }
         coinLabel.guiText.text = "" + coins;
         
-        float itsGasCurrentSpeed = gasMaximumSpeed;
+        float shownGasSpeed = gasMaximumSpeed;
         if(gasCurrentSpeed <= 0)
         {
-            itsGasCurrentSpeed = 0;
+            shownGasSpeed = 0;
         }
         if(turboTimer > 0)
         {
-            int number = (int)((speeds+itsGasCurrentSpeed)*turboMultiplier * ((4 - deerOnCar)/4f));
+            int number = (int)((speeds+shownGasSpeed)*turboMultiplier * ((4 - deerOnCar)/4f));
             int percent = 0;
             switch(deerOnCar)
             {
@@ -2013,12 +2013,12 @@ public partial class MainScript : MonoBehaviour
         {
             if(deerOnCar == 0)
             {
-                speedLabel.guiText.text = "" + (int)((speeds+itsGasCurrentSpeed) * ((4 - deerOnCar) / 4f));
+                speedLabel.guiText.text = "" + (int)((speeds+shownGasSpeed) * ((4 - deerOnCar) / 4f));
             }
             else
             {
                 int percent = deerOnCar*25;
-                speedLabel.guiText.text = "(-" + percent +"%) " + (int)((speeds+itsGasCurrentSpeed) * ((4 - deerOnCar) / 4f));
+                speedLabel.guiText.text = "(-" + percent +"%) " + (int)((speeds+shownGasSpeed) * ((4 - deerOnCar) / 4f));
             }
             if(deerOnCar > 0)
             {
